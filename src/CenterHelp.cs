@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class CenterHelp
+{
+	public static CenterScore centerScore;
+}

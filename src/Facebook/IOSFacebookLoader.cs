@@ -1,0 +1,14 @@
+namespace Facebook
+{
+    public class IOSFacebookLoader : FB.CompiledFacebookLoader
+    {
+        protected override IFacebook fb
+        {
+            get
+            {
+                return FBComponentFactory.GetComponent<IOSFacebook>();
+            }
+        }
+
+    }
+}

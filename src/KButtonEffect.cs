@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class KButtonEffect : MonoBehaviour 
+{
+	public virtual void Update()
+	{
+
+	}
+
+	public virtual void Run()
+	{
+
+	}
+}
