@@ -43,7 +43,7 @@ public class Button
 	}
 
 	//Play Effects
-	public void HoldEffect(bool Sett, bool Direct)
+	public void HoldEffect(bool Sett, bool Direct = false)
 	{
 			if (Spriteimg)
 			{

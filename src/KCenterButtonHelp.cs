@@ -17,7 +17,7 @@ public class KCenterButtonHelp : MonoBehaviour
 		CalcPosition = false;
 	}
 
-	public bool CheckButton(KSimpleButton button, bool ButtonEffect)
+	public bool CheckButton(KSimpleButton button, bool ButtonEffect = true)
 	{
 		if (!CalcPosition)
 		{

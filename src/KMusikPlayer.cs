@@ -39,7 +39,7 @@ public class MusikPlayer : MonoBehaviour
 		}
 	}
 
-	public void PlaySong(string Name, string MusikHolder, MusikPlayerState WhatState, bool Loop)
+	public void PlaySong(string Name, string MusikHolder, MusikPlayerState WhatState, bool Loop = true)
 	{
 		MusikHandlersData[m_MusikDataDict[MusikHolder]].Sett(MusikStandardSettings);
 		MusikHandlersData[m_MusikDataDict[MusikHolder]].Play(MusikList[m_MusikDict[Name]].Clips, WhatState, Loop);

@@ -15,7 +15,7 @@ public class KSimpleButton : MonoBehaviour
 	{
 	}
 
-	public bool CheckButton(Vector2 pos, bool ButtonEffect)
+	public bool CheckButton(Vector2 pos, bool ButtonEffect = false)
 	{
 		Found = true;
 		if (ButtonLayer.Length > 0)

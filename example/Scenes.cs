@@ -1,0 +1,498 @@
+// The game's scenes, built in code from the game's own classes with the field values the scene
+// files would hold: 0 the splash, 1 the map with the game inside it, 2 the exit scene.
+// Sprites, clips, sounds and texts are blank placeholders.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+	// Scene 1's main parts, for the status line and the tests.
+	public static MapScript Map;
+	public static MapLevelinfo LevelInfo;
+	public static UseCokieBeforeLevel PowerChoice;
+	public static PowerUpMeny PowerShop;
+	public static DaimondShop DiamondShop;
+	public static QuitOptionHAndler Quit;
+	public static LevelDoneScreen LevelDone;
+	public static LoadLevel Game;
+	public static WinScreen Win;
+	public static PauseScreen Pause;
+	public static GUIHandler Gui;
+	/// <summary>The two sublevels the worlds play.</summary>
+	public static List<LevelInfo> Sublevels;
+
+	public static void Build(int level)
+	{
+		if (level == 0)
+			Make.Sprite("Logo", null, 512, 384).gameObject.AddComponent<FeadIn>();
+		else if (level == 1)
+			BuildMap();
+		else
+			new GameObject("Exit").AddComponent<ExitGameScene>();
+	}
+
+	static void BuildMap()
+	{
+		// Shared parts, alive while the map or the game is up.
+		GameObject managers = Make.Obj("Managers");
+		managers.AddComponent<KCenterButtonHelp>();
+		SoundEffectPlayer sfp = managers.AddComponent<SoundEffectPlayer>();
+		sfp.TotalAudioSourses = 4;
+		sfp.SoundEffects = new List<SoundEffect>();
+		foreach (string name in new[] { "Button", "Coin", "Bump", "BumpHard", "Drag", "Win", "Win0", "Win1", "Win2", "Winsound" })
+			sfp.SoundEffects.Add(new SoundEffect { Name = name, Clips = Make.Clips(name, 4) });
+		MusikPlayer mp = managers.AddComponent<MusikPlayer>();
+		mp.MusikList = new List<MusikData>();
+		foreach (string name in new[] { "Meny", "World0", "World1", "World2" })
+			mp.MusikList.Add(new MusikData { Name = name, Clips = new AudioClip(name, 60) });
+		mp.MusikHandlersData = new List<MusikHandlerData> { new MusikHandlerData { Name = "Musik", TotalSoundSourse = 2 } };
+		mp.MusikStandardSettings = new MusikSettings { MaxVolume = 0.5f, FeedInTime = 0.5f, FeedOutTime = 0.5f };
+		SprakList languages = managers.AddComponent<SprakList>();
+		Sprak english = managers.AddComponent<Sprak>();
+		english.texts = new List<Catogory>();
+		for (int c = 0; c < 6; c++)
+		{
+			Catogory cat = new Catogory { Type = "Category" + c, texts = new List<string>() };
+			for (int e = 0; e < (c == 4 ? 4 : 15); e++)
+				cat.texts.Add(c == 4 ? "Well done " + e : "Text " + c + "-" + e);
+			english.texts.Add(cat);
+		}
+		languages.spraks = new List<Sprak> { english };
+		CenterScore score = managers.AddComponent<CenterScore>();
+		score.PowerUps = new[] {
+			new PowerUp { Name = "Bouncy", Cost = 10 }, new PowerUp { Name = "Magnet", Cost = 15 },
+			new PowerUp { Name = "Axe", Cost = 20 }, new PowerUp { Name = "Fireball", Cost = 25 },
+			new PowerUp { Name = "Heart", Cost = 5 } };
+
+		// The map camera and the screens that move with it.
+		GameObject camObj = Make.Obj("MapCamera");
+		camObj.tag = "MainCamera";
+		Camera cam = camObj.AddComponent<Camera>();
+		camObj.AddComponent<tk2dCamera>();
+		MapMovment movment = camObj.AddComponent<MapMovment>();
+		movment.Bounds = new Vector4(-400, 600, -300, 300);
+		movment.enabled = false;
+		Transform ui = camObj.transform;
+
+		// The map and its pins, made from GetLevelPrefab markers named 1, 2, 3.
+		GameObject pin = Make.Button("Pin", null, 0, 0, 70, 70, 0).gameObject;
+		MapLevelButtonInfo pinInfo = pin.AddComponent<MapLevelButtonInfo>();
+		pinInfo.sprite = pin.GetComponent<tk2dSprite>();
+		pinInfo.counter = Make.Digits("Number", pin.transform, 0, -40);
+		Engine.MakePrefab(pin);
+		Map = Make.Add<MapScript>(null, "Map");
+		GameObject steve = Make.Sprite("Steve", Map.transform).gameObject;
+		float[,] pins = { { 400, 300 }, { 600, 420 }, { 800, 300 } };
+		for (int i = 0; i < 3; i++)
+		{
+			GetLevelPrefab marker = Make.Sprite("" + (i + 1), Map.transform, pins[i, 0], pins[i, 1]).gameObject.AddComponent<GetLevelPrefab>();
+			marker.Prefab = pinInfo;
+			marker.UnlockPower = i == 0 ? 1 : -1;
+			marker.ScoreNeeded = i == 1 ? 2500 : 0;
+			marker.NeedPowerToPlay = i == 2 ? 1 : -1;
+		}
+		movment.Steve = steve;
+		Map.SteveImg = steve;
+		Map.SEP = sfp;
+		Map.MP = mp;
+		Map.Cam = cam;
+		Map.feed = Make.Fade("Fade", ui);
+		Map.adMob = Make.Add<AdMobPluginDemoScript>(null, "AdMob");
+		Map.helpShow = Make.Add<ShowHelp>(ui, "Help", 512, 600);
+		Map.OpenShop = Make.Button("OpenShop", ui, 950, 700, 80, 80, 0);
+
+		// The worlds: three level lists over the two sublevels.
+		Sublevels = new List<LevelInfo> { Sublevel("Level1", 400, 325, 700, 420), Sublevel("Level2", 470, 370, 700, 420) };
+		LevelsList worlds = Make.Add<LevelsList>(null, "Worlds");
+		worlds.levels = new LevelList[3];
+		for (int i = 0; i < 3; i++)
+		{
+			LevelList list = Make.Add<LevelList>(worlds.transform, "World" + (i + 1));
+			list.Levels = new List<LevelInfo>(Sublevels);
+			list.LevelScoreId = i;
+			list.BackGroundUse = i == 1 ? 2 : 1;
+			list.CostToUnlock = i == 1 ? 30 : 0;
+			list.StaminaCost = i == 2 ? 3 : 2;
+			worlds.levels[i] = list;
+		}
+
+		// The level info panel.
+		LevelInfo = Make.Add<MapLevelinfo>(ui, "LevelInfo");
+		Make.Anim(LevelInfo.gameObject, "LevelInfoIn", 0.3f, "ScaleUp", 0.3f);
+		Transform panel = LevelInfo.transform;
+		LevelInfo.m_MapScript = Map;
+		LevelInfo.levels = worlds;
+		LevelInfo.ScreenButton = Make.Button("Panel", panel, 170, 200, 340, 320, 0);
+		LevelInfo.StartButton = Make.Button("Start", panel, 170, 90, 140, 60, 0);
+		LevelInfo.nextbutton = new[] { Make.Button("Prev", panel, 50, 250, 50, 50, 0), Make.Button("Next", panel, 290, 250, 50, 50, 0) };
+		LevelInfo.texts = new List<tk2dTextMesh>();
+		for (int i = 0; i < 4; i++)
+			LevelInfo.texts.Add(Make.Text("Info" + i, panel, 170, 330 - 25 * i));
+		LevelInfo.PlayObject = Make.Obj("Play", panel, 170, 90);
+		LevelInfo.LockedObject = Make.Obj("Locked", panel, 170, 90);
+		LevelInfo.diamanter = Make.Digits("UnlockCost", LevelInfo.LockedObject.transform, 0, 0);
+		LevelInfo.fead = Make.Fade("LockFade", panel);
+		LevelInfo.ScoreNeed = Make.Text("ScoreNeed", panel, 170, 140);
+		LevelInfo.ScoreTexto = Make.Text("ScoreNeedLabel", panel, 100, 140, "Need");
+		LevelInfo.LowDaimondSign = Make.Add<ShowSign>(ui, "LowDiamondSign", 512, 384);
+		LevelInfo.LowStaminaSign = Make.Add<ShowSign>(ui, "LowStaminaSign", 512, 384);
+		LevelInfo.gameObject.SetActive(false);
+		LevelInfo.LowDaimondSign.gameObject.SetActive(false);
+		LevelInfo.LowStaminaSign.gameObject.SetActive(false);
+		Map.m_mapLevelInfo = LevelInfo;
+
+		// The power-up choice before a level.
+		PowerChoice = Make.Add<UseCokieBeforeLevel>(ui, "PowerChoice");
+		LevelInfo.useKokie = PowerChoice;
+		PowerChoice.all = Make.Obj("Choice", PowerChoice.transform);
+		PowerChoice.kakors = new List<KSimpleButton>();
+		PowerChoice.counter = new List<UpperDiamants>();
+		PowerChoice.sprites = new List<tk2dSprite>();
+		for (int i = 0; i < 4; i++)
+		{
+			KSimpleButton k = Make.Button("Power" + i, PowerChoice.all.transform, 300 + 120 * i, 420, 80, 80, 25);
+			PowerChoice.kakors.Add(k);
+			PowerChoice.counter.Add(Make.Digits("Count", k.transform, 0, -50));
+		}
+		PowerChoice.kakText = Make.Text("PowerText", PowerChoice.all.transform, 512, 520);
+		PowerChoice.doneButton = Make.Button("Done", PowerChoice.all.transform, 450, 250, 100, 60, 25);
+		PowerChoice.BackButton = Make.Button("Back", PowerChoice.all.transform, 600, 250, 100, 60, 25);
+		PowerChoice.NeedToUse = Make.Obj("NeedPower", PowerChoice.transform, 0, 0, false);
+		Transform need = PowerChoice.NeedToUse.transform;
+		for (int i = 0; i < 4; i++)
+			PowerChoice.sprites.Add(Make.Sprite("NeedPower" + i, need, 512, 420));
+		PowerChoice.Play2 = Make.Button("Play", need, 450, 300, 100, 60, 25);
+		PowerChoice.Back2 = Make.Button("Back", need, 600, 300, 100, 60, 25);
+		PowerChoice.GetMoreText = Make.Text("GetMore", need, 450, 300, "Get more");
+		PowerChoice.diamanter = Make.Digits("NeedCount", need, 512, 360);
+		PowerChoice.power = Make.Text("PowerName", need, 512, 500);
+
+		// Continue a level in progress.
+		ContinueLevelObj cont = Make.Add<ContinueLevelObj>(ui, "Continue");
+		cont.Obj = Make.Obj("ContinueSign", cont.transform);
+		Make.Anim(cont.Obj, "ContinueIn", 0.5f);
+		cont.ContinueButton = Make.Button("Continue", cont.Obj.transform, 450, 384, 100, 60, 0, 2);
+		cont.ReturnButton = Make.Button("Return", cont.Obj.transform, 600, 384, 100, 60, 0, 2);
+		cont.OutSideCheck = Make.Obj("OutSide", cont.transform);
+		Map.ContinueLevel = cont;
+
+		// Hearts, diamonds and timers on the map.
+		HartLine hearts = Make.Add<HartLine>(ui, "Hearts", 20, 730);
+		Heart(hearts);
+		HartCalc calc = Make.Add<HartCalc>(ui, "HeartCount", 200, 730);
+		calc.CS = score;
+		calc.totalCounter = Make.Digits("Total", calc.transform, 60, 0);
+		calc.currentCounter = Make.Digits("Current", calc.transform, 0, 0);
+		Make.Digits("TimeLeft", ui, 350, 730).gameObject.AddComponent<TimeLeftTillNext>().text = Make.Obj("TimeLeftText", ui, 350, 700, false);
+		score.DiamantNr = Make.Digits("Diamonds", ui, 600, 730, 4);
+		score.textsToUse = Make.Text("ScoreText", ui, 700, 730);
+		score.showDaimonds = Make.Add<AddDaimondShow>(ui, "AddDiamonds", 600, 690);
+		score.showDaimonds.textmesh = score.showDaimonds.gameObject.AddComponent<tk2dTextMesh>();
+		score.showDaimonds.anim = Make.Anim(score.showDaimonds.gameObject, "Show", 1f);
+
+		// The edge arrow toward the hero.
+		MapSteveOutside outside = Make.Add<MapSteveOutside>(ui, "EdgeArrow");
+		outside.Steve = steve;
+		outside.Center = Make.Obj("Center", ui, 512, 384);
+		outside.Button = Make.Button("Arrow", ui, 512, 384, 80, 80, 0);
+		outside.Arrow = outside.Button.gameObject;
+		outside.Bounds = new Vector2(480, 350);
+		outside.move = movment;
+		outside.offcetValue = -40;
+		Make.Box(Make.Obj("EdgeLeft", ui, 0, 384), 10, 768, false);
+		Make.Box(Make.Obj("EdgeRight", ui, 1024, 384), 10, 768, false);
+		Make.Box(Make.Obj("EdgeBottom", ui, 512, 0), 1024, 10, false);
+		Make.Box(Make.Obj("EdgeTop", ui, 512, 768), 1024, 10, false);
+
+		// The power-up shop behind the shop button.
+		PowerShop = Make.Add<PowerUpMeny>(ui, "PowerShop");
+		Map.Shop = PowerShop.gameObject;
+		PowerShop.mapMovment = movment;
+		PowerShop.Mapscript = Map;
+		PowerShop.ExitButton = Make.Button("Exit", PowerShop.transform, 960, 700, 80, 80, 12);
+		PowerShop.ExitOnInfoButton = Make.Button("ExitInfo", PowerShop.transform, 960, 60, 80, 80, 12);
+		PowerShop.lowDaimondSignt = Make.Add<ShowSign>(PowerShop.transform, "LowDiamondSign", 512, 384);
+		PowerShop.lowDaimondSignt.gameObject.SetActive(false);
+		PowerShop.InfoScreenData = new List<InfoScreen>();
+		for (int i = 0; i < 5; i++)
+		{
+			InfoScreen info = Make.Add<InfoScreen>(PowerShop.transform, "Info" + i, 150 + 170 * i, 450);
+			info.button = Make.Button("Show", info.transform, 0, 0, 100, 100, 12);
+			info.PowerInfo = Make.Obj("PowerInfo", info.transform, 0, 120, false);
+			info.number = Make.Sprite("Cost", info.transform, 0, -60);
+			info.TotalNumbers = Make.Digits("Count", info.transform, 0, 60);
+			info.BuyButton = Make.Button("Buy", info.transform, 0, -120, 100, 50, 12);
+			info.Cost = score.PowerUps[i].Cost;
+			info.gameObject.SetActive(i == 4);
+			PowerShop.InfoScreenData.Add(info);
+		}
+		PowerShop.gameObject.SetActive(false);
+
+		// The diamond shop: four packs and a close button.
+		DiamondShop = Make.Add<DaimondShop>(ui, "DiamondShop");
+		DiamondShop.ShopButtons = new List<GameObject>();
+		for (int i = 0; i < 5; i++)
+			DiamondShop.ShopButtons.Add(Make.Obj("Pack" + i, DiamondShop.transform, i < 4 ? 250 + 150 * i : 900, i < 4 ? 384 : 650));
+		DiamondShop.gameObject.SetActive(false);
+
+		// Quit and options.
+		Quit = Make.Add<QuitOptionHAndler>(ui, "QuitOptions");
+		Quit.QuitButton = Make.Button("Quit", ui, 980, 30, 60, 60, 0, 6);
+		Quit.OptionButton = Make.Button("Options", ui, 900, 30, 60, 60, 0, 6);
+		Quit.QuitSkylt = Make.Obj("QuitSign", ui, 0, 0, false);
+		Quit.QuitYes = Make.Button("Yes", Quit.QuitSkylt.transform, 430, 384, 100, 60, 6);
+		Quit.QuitNo = Make.Button("No", Quit.QuitSkylt.transform, 590, 384, 100, 60, 6);
+		Quit.OptionSkylt = Make.Obj("OptionSign", ui, 0, 0, false);
+		Transform options = Quit.OptionSkylt.transform;
+		Quit.WatchIntro = Make.Button("Intro", options, 512, 520, 200, 60, 6);
+		Quit.Sound = Make.Button("Sound", options, 512, 440, 200, 60, 6);
+		Quit.SoundText = Make.Text("SoundText", options, 512, 440);
+		Quit.Credits = Make.Button("Credits", options, 512, 360, 200, 60, 6);
+		Quit.Exit = Make.Button("Close", options, 512, 280, 200, 60, 6);
+		Quit.CreditsObj = Make.Add<ChowCredits>(options, "CreditsList");
+		Quit.CreditsObj.AddTime = 1;
+		Quit.CreditsObj.ShowOrder = new List<Animation>();
+		for (int i = 0; i < 3; i++)
+			Quit.CreditsObj.ShowOrder.Add(Make.Anim(Make.Obj("Credit" + i, Quit.CreditsObj.transform, 512, 600 - 40 * i, false), "CreditIn", 0.5f));
+		Quit.BlackOverLay = Make.Fade("Overlay", ui);
+
+		// The first-run intro and the level-done screen.
+		DialogHelpMeny dialog = Make.Add<DialogHelpMeny>(ui, "Dialog");
+		dialog.talkHead = Make.Add<tk2dAnimatedSprite>(dialog.transform, "TalkHead", 100, 150);
+		dialog.StartObj = Make.Obj("Intro", dialog.transform);
+		dialog.ManaHelp = Make.Obj("HelpPointer", ui, 950, 640, false);
+		dialog.PointArrow = dialog.ManaHelp;
+		PowerUnlocked unlocked = Make.Add<PowerUnlocked>(ui, "PowerUnlocked");
+		unlocked.Obj = Make.Obj("UnlockedSign", unlocked.transform, 512, 250, false);
+		unlocked.sprite = Make.Sprite("Power", unlocked.Obj.transform);
+		unlocked.infotext = Make.Text("PowerText", unlocked.Obj.transform, 0, -40);
+		LevelDone = Make.Add<LevelDoneScreen>(ui, "LevelDone");
+		LevelDone.ScoreText = Make.Text("Score", LevelDone.transform, 512, 450);
+		LevelDone.DaimondText = Make.Text("Diamonds", LevelDone.transform, 512, 400);
+		LevelDone.RecordSign = Make.Obj("Record", LevelDone.transform, 512, 500);
+		LevelDone.powerUnlocked = unlocked;
+		LevelDone.mapScript = Map;
+		LevelDone.gameObject.SetActive(false);
+		Map.levelDone = LevelDone;
+
+		KSimpleButton moreApps = Make.Button("MoreApps", ui, 820, 30, 60, 60, 0);
+		moreApps.gameObject.AddComponent<GetMoreApps>();
+
+		BuildGame(sfp, mp, worlds.levels[0]);
+		Map.GameSceneScript = Game;
+		Game.helpShow = Map.helpShow;
+		Game.adMob = Map.adMob;
+	}
+
+	static void Heart(HartLine line)
+	{
+		Make.Anim(line.gameObject, "HartDownShow", 0.5f);
+		line.Hart = Make.Sprite("Hart", line.transform).gameObject;
+		Make.Anim(line.Hart, "InBlob", 0.3f);
+	}
+
+	// A sublevel: ground, the player's start, a diamond and the goal.
+	static LevelInfo Sublevel(string name, float coinX, float coinY, float goalX, float goalY)
+	{
+		LevelInfo level = Make.Add<LevelInfo>(null, name);
+		level.Throwsleft = 3;
+		level.Times = new[] { 10f, 7f, 4f };
+		level.things = new List<string>();
+		Make.Anim(level.gameObject, "LevelIn", 1f, "MoveOut", 1f);
+		Make.Box(Make.Obj("Ground", level.transform, 512, 40), 1024, 80, false);
+		Make.Add<PlayerStartPos>(level.transform, "Start", 150, 100).gameObject.AddComponent<Renderer>();
+		Make.Add<Coin>(level.transform, "Coin", coinX, coinY).gameObject.AddComponent<Renderer>();
+		Make.Add<Goal>(level.transform, "Goal", goalX, goalY);
+		Engine.MakePrefab(level.gameObject);
+		return level;
+	}
+
+	// The game, inactive until a level starts.
+	static void BuildGame(SoundEffectPlayer sfp, MusikPlayer mp, LevelList firstWorld)
+	{
+		Game = Make.Add<LoadLevel>(null, "Game");
+		GameObject root = Game.gameObject;
+		SettMa settMa = root.AddComponent<SettMa>();
+		Game.SFP = sfp;
+		Game.musikPlayer = mp;
+		Game.levels = firstWorld;
+		Game.HemligaBanor = new List<LevelInfo>();
+
+		GameObject camObj = Make.Obj("GameCamera", root.transform);
+		camObj.tag = "MainCamera";
+		Camera cam = camObj.AddComponent<Camera>();
+		Game.cam = camObj.AddComponent<tk2dCamera>();
+		KSkaka shake = camObj.AddComponent<KSkaka>();
+		shake.TotalSkak = 6;
+		shake.SkakBetweenTime = 0.03f;
+		shake.RandomSkakNr = new Vector3(10, 10, 0);
+		shake.LerpBack = true;
+		Transform gui = camObj.transform;
+		GameObject guiCamObj = Make.Obj("GuiCamera", root.transform);
+		Camera guiCam = guiCamObj.AddComponent<Camera>();
+		guiCamObj.AddComponent<tk2dCamera>();
+		settMa.cam = cam;
+		settMa.Up = Make.Obj("Up", root.transform, 512, 800);
+		settMa.Left = Make.Obj("Left", root.transform, -50, 384);
+		Game.fead = Make.Fade("Fade", gui);
+		Game.SideBox = Make.Obj("SideBox", gui, 0, 0, false);
+		Game.BackGround = new List<BackGrounds>();
+		Game.Tiles = new List<LoggTiles>();
+		for (int i = 0; i < 3; i++)
+		{
+			Game.BackGround.Add(new BackGrounds { BackGround = Make.Obj("Background" + i, root.transform), Trees = Make.Obj("Trees" + i, root.transform) });
+			Game.Tiles.Add(new LoggTiles { MiddleTiles = new List<int> { 10 * i + 1, 10 * i + 2 }, EndTiles = new List<int> { 10 * i + 5 } });
+		}
+
+		// The goal house and the diamond the level markers spawn.
+		Goal house = Make.Add<Goal>(null, "House");
+		house.Done = true;
+		house.imgKropp = Make.Sprite("Body", house.transform);
+		house.imgHead = Make.Sprite("Head", house.transform, 0, 40);
+		Make.Box(house.gameObject, 100, 150, true);
+		Game.goal = Engine.MakePrefab(house.gameObject);
+		CointScript diamond = Make.Sprite("Diamond").gameObject.AddComponent<CointScript>();
+		diamond.MoveImg = Make.Sprite("Fly", diamond.transform).gameObject;
+		diamond.score = Make.Score("ThrowsLeft", diamond.transform, 0, 40);
+		Make.Sprite("Glow", diamond.transform).gameObject.AddComponent<ChaderBlink>().FeadSpan = new Vector2(0.5f, 1);
+		HandEffect hand = Make.Sprite("Hand", diamond.transform).gameObject.AddComponent<HandEffect>();
+		hand.PulseRange = new Vector2(0.3f, 1);
+		hand.PulseStrange = 1;
+		Engine.MakePrefab(diamond.gameObject);
+		Game.CoinObj = diamond;
+
+		// The hero.
+		GameObject hero = Make.Obj("Player", root.transform, 150, 100);
+		hero.layer = 8;
+		hero.AddComponent<Rigidbody>();
+		Collider heroBox = Make.Box(hero, 40, 40, false);
+		Char player = hero.AddComponent<Char>();
+		DragPlayer drag = hero.AddComponent<DragPlayer>();
+		KPartikle fire = hero.AddComponent<KPartikle>();
+		CharHandler handler = hero.AddComponent<CharHandler>();
+		hero.AddComponent<CharTriggerChake>();
+		FireBall fireBall = hero.AddComponent<FireBall>();
+		PlayerPower power = hero.AddComponent<PlayerPower>();
+		player.triggers = new Triggers {
+			Bottom = Trigger(hero, "Bottom", 0, -22, 30, 6), Top = Trigger(hero, "Top", 0, 22, 30, 6),
+			Left = Trigger(hero, "Left", -22, 0, 6, 30), Right = Trigger(hero, "Right", 22, 0, 6, 30) };
+		tk2dSprite img = Make.Sprite("PlayerImg");
+		Make.Add<GetThisObjekt>(img.transform, "Mouth", 20, 10);
+		AnimationPlay face = Make.Add<tk2dAnimatedSprite>(img.transform, "Face", 0, 10).gameObject.AddComponent<AnimationPlay>();
+		face.RandomTimer = new Vector2(2, 4);
+		face.Clips = new List<ClipInfo> { new ClipInfo { Chanse = 50, clipName = "Blink", ID = 1 } };
+		player.PlayerImg = Engine.MakePrefab(img.gameObject).GetComponent<tk2dSprite>();
+		player.MaxFlyForce = new Vector2(900, 900);
+		player.playerPower = power;
+		player.DragSettings = new PlayerDragSettings { MaxDragDis = 200, MinDragDis = 20, AddForceSpeed = 5, AddToDis = 0.3f, ImgSize = 1, ThrowPower = 100, StartPower = 300 };
+		player.StartGrav = 1;
+		player.Multiplay = 1.1f;
+		player.MaxGravSpeed = 3;
+		player.ForceDegreseSpeed = 2;
+		drag.cam = guiCam;
+		drag.PressTimer = 0.3f;
+		drag.MaxDis = 200;
+		drag.TempDrag = Make.Obj("DragLine", root.transform);
+		drag.dragImg = Make.Sprite("DragImg", drag.TempDrag.transform);
+		fire.Img = new List<GameObject> { Engine.MakePrefab(Make.Sprite("Flame").gameObject) };
+		fire.TotalPartikels = 3;
+		fire.Parent = root;
+		fire.Settings = new PartikleSettings {
+			MinMaxSpeed = new Vector2(50, 100), MinMaxRotation = new Vector2(-20, 20), MinMaxSpawnTime = new Vector2(0.1f, 0.2f),
+			MinMaxAddPartikle = new Vector2(1, 2), MinMaxLifeTime = new Vector2(0.3f, 0.5f), MinMaxAlphaSpeed = new Vector2(1, 2) };
+		handler.DistCoinCollector = 45;
+		handler.MoveSpeed = 300;
+		OnCollisionEnters fireImg = Make.Sprite("FireImg").gameObject.AddComponent<OnCollisionEnters>();
+		fireImg.gameObject.AddComponent<Rigidbody>();
+		Make.Box(fireImg.gameObject, 20, 20, false);
+		fireBall.FireImg = Engine.MakePrefab(fireImg.gameObject).GetComponent<OnCollisionEnters>();
+		fireBall.Speed = 600;
+		fireBall.PowerSkylt = Make.Obj("FireSign", gui, 512, 600);
+		power.collider = heroBox;
+		power.charHandler = handler;
+		Game.PlayerObj = player;
+
+		// The HUD: restart, pause and next buttons, the signs, hearts and GUI coins.
+		Gui = guiCamObj.AddComponent<GUIHandler>();
+		Gui.dragPlayer = drag;
+		Gui.buttons = new List<Button> { Make.GuiButton("Restart", gui, 40, 720, 60, 60), Make.GuiButton("Pause", gui, 110, 720, 60, 60), Make.GuiButton("NextLevel", gui, 980, 720, 60, 60) };
+		Gui.RestartSign = Make.Obj("RestartSign", gui, 0, 0, false);
+		Gui.RestartSignButtonRestart = Make.Button("Restart", Gui.RestartSign.transform, 430, 384, 100, 60);
+		Gui.RestartSignButtonReturn = Make.Button("Return", Gui.RestartSign.transform, 590, 384, 100, 60);
+		Gui.RestartEndSign = Make.Obj("EndSign", gui, 0, 0, false);
+		Gui.RestartEndOfThrowsSign = Make.Obj("NoThrowsSign", gui, 0, 0, false);
+		Gui.RestartSignButtonEndRestart = Make.Button("EndRestart", gui, 430, 300, 100, 60);
+		Gui.RestartSignButtonEndMenu = Make.Button("EndMenu", gui, 590, 300, 100, 60);
+		Gui.line = Make.Add<HartLine>(gui, "Hearts", 200, 730);
+		Heart(Gui.line);
+		Gui.guiCoins = new List<GUICoins>();
+		for (int i = 0; i < 3; i++)
+			Gui.guiCoins.Add(new GUICoins { sprite = Make.Sprite("GuiCoin" + i, gui, 600 + 40 * i, 730) });
+		Game.GuiHandler = Gui;
+		Game.throwCounter = Make.Digits("Throws", gui, 800, 730);
+
+		Pause = Make.Add<PauseScreen>(gui, "PauseScreen");
+		Make.Anim(Pause.gameObject, "WinWin", 0.5f, "WinUp", 0.5f);
+		Pause.CamOff = guiCamObj.transform;
+		Pause.buttons = new List<Button> { Make.GuiButton("Resume", Pause.transform, 512, 450, 160, 60), Make.GuiButton("Menu", Pause.transform, 512, 370, 160, 60), Make.GuiButton("Restart", Pause.transform, 512, 290, 160, 60) };
+		Pause.score = Make.Score("Best", Pause.transform, 512, 550);
+		Gui.pauseGam = Pause;
+
+		Win = Make.Add<WinScreen>(root.transform, "WinScreen");
+		Make.Anim(Win.gameObject, "WinWin", 1f, "WinUp", 0.5f, "IdleWin", 1f);
+		Win.gameObject.AddComponent<AudioSource>();
+		Win.CamOff = guiCamObj.transform;
+		Win.Gems = new List<Gem>();
+		for (int i = 0; i < 3; i++)
+			Win.Gems.Add(new Gem { Img = Make.Sprite("Gem" + i, Win.transform, 400 + 100 * i, 500), Img2 = Make.Sprite("GemShine" + i, Win.transform, 400 + 100 * i, 500), StartScale = -0.5f * i, TargetScale = 1, Speed = 2 });
+		Win.ScoreText = Make.Text("Score", Win.transform, 512, 420);
+		Win.WellDoneText = Make.Text("WellDone", Win.transform, 512, 600);
+		Win.backGround = Make.Sprite("Back", Win.transform, 512, 384);
+		Win.Kedja = Make.Obj("Chain", Win.transform);
+		Win.Kedja2 = Make.Obj("Chain2", Win.transform);
+		Win.knapppulse = Make.Add<PulseKnapp>(Win.transform, "Pulse", 512, 250);
+		Win.NextButton = Make.Text("NextText", Win.transform, 650, 250, "Next");
+		Win.NextMenuButton = Make.Text("NextMenuText", Win.transform, 650, 250, "Menu");
+		Win.MenuButton = Make.Text("MenuText", Win.transform, 512, 250, "Menu");
+		Win.buttons = new List<Button> { Make.GuiButton("WinNext", gui, 650, 250, 120, 60), Make.GuiButton("WinMenu", gui, 512, 250, 120, 60), Make.GuiButton("WinRestart", gui, 370, 250, 120, 60) };
+		Win.ScaleSettOFfSomthing = 0.05f;
+		Game.winScreen = Win;
+
+		TimeHandler time = Make.Add<TimeHandler>(gui, "TimeAttack");
+		time.GUICam = guiCam;
+		time.button = Make.Button("TimeButton", time.transform, 512, 384, 60, 60);
+		time.TimeAttackInfo = Make.Obj("TimeInfo", time.transform, 512, 500, false);
+		time.text = Make.Digits("Time", time.transform, 512, 700, 4);
+		Make.Anim(time.text.gameObject, "TimerIn", 0.5f);
+		time.text.gameObject.SetActive(false);
+		time.gui = Gui;
+		time.timers = new[] { Make.Digits("Mark0", time.transform, 600, 700, 4), Make.Digits("Mark1", time.transform, 700, 700, 4), Make.Digits("Mark2", time.transform, 800, 700, 4) };
+		Game.TimeAttack = time;
+
+		PowerUpGameM powers = Make.Add<PowerUpGameM>(gui, "Powers");
+		KSimpleButton fireButton = Make.Button("FireButton", gui, 960, 400, 80, 80);
+		powers.buttons = new List<KSimpleButton> { fireButton };
+		powers.fireballButton = fireButton;
+		tk2dSprite powerImg = Make.Sprite("FirePower", fireButton.transform);
+		Make.Anim(powerImg.gameObject, "HidePower", 0.5f);
+		powers.img = new List<tk2dSprite> { powerImg };
+		powers.Spritenumbers = new List<UpperDiamants>();
+		powers.numbers = new List<int> { 0 };
+		powers.power = new bool[1];
+		powers.m_GUICam = guiCamObj;
+		powers.powerUps = power;
+		powers.charhandler = player;
+		powers.fireball = fireBall;
+		powers.PowerSkylt = fireBall.PowerSkylt;
+		powers.powerText = Make.Text("PowerText", gui, 512, 650);
+		fireButton.gameObject.SetActive(false);
+		root.SetActive(false);
+	}
+
+	static TriggerPoint Trigger(GameObject hero, string name, float x, float y, float w, float h)
+	{
+		TriggerPoint t = Make.Add<TriggerPoint>(hero.transform, name, x, y);
+		Make.Box(t.gameObject, w, h, true);
+		return t;
+	}
+}

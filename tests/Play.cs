@@ -1,0 +1,48 @@
+// Test helper: starts the example's game afresh, as a new process would, and plays it through
+// the example's own input commands.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	/// <summary>A fresh game with its own save folder, at the given scene (the map by default), its opening fade done.</summary>
+	public static void Start(int scene = 1)
+	{
+		// The game's static state starts as in a new process.
+		foreach (Type t in typeof(GH).Assembly.GetTypes().Where(t => t.IsAbstract && t.IsSealed))
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (t.TypeInitializer != null)
+				t.TypeInitializer.Invoke(null, null);
+		}
+		Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")), scene);
+		Do("wait 1");
+	}
+
+	public static void Do(params string[] commands)
+	{
+		foreach (string c in commands)
+			Program.Run(c);
+	}
+
+	/// <summary>Opens the first pin's level info and starts its level.</summary>
+	public static void StartFirstLevel()
+	{
+		Do("tap 400 300", "wait 0.5", "tap 170 90", "wait 3");
+	}
+
+	/// <summary>Takes hold of the hero where he stands and throws him up and to the right.</summary>
+	public static void Throw(float dx = 200, float dy = 200)
+	{
+		Vector3 at = Scenes.Game.PlayerObj.transform.position;
+		Do("press " + at.x + " " + at.y, "move " + (at.x + dx / 2) + " " + (at.y + dy / 2), "move " + (at.x + dx) + " " + (at.y + dy), "release", "wait 2");
+	}
+
+	public static bool Logged(string line) { return Engine.Log.Contains(line); }
+}
