@@ -41,6 +41,8 @@ namespace UnityEngine
 			Time.deltaTime = 1f / 30f;
 			Time.time = 0;
 			Application.persistentDataPath = Path.GetFullPath(dataFolder);
+			// The engine makes sure the data folder is there before any script runs.
+			Directory.CreateDirectory(Application.persistentDataPath);
 			Application.loadedLevel = 0;
 			PlayerPrefs.Unload();
 		}
