@@ -104,7 +104,7 @@ public class RandomLevels : MonoBehaviour {
                 for (int j = 0; j < rand; j++)
                 {
                     Counter++;
-                    if (Counter >= m_levelInfoOrder.Count)
+                    if (Counter > m_levelInfoOrder.Count)
                     {
                         break;
                     }
