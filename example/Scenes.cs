@@ -354,7 +354,9 @@ public static class Scenes
 		CointScript diamond = Make.Sprite("Diamond").gameObject.AddComponent<CointScript>();
 		diamond.MoveImg = Make.Sprite("Fly", diamond.transform).gameObject;
 		diamond.score = Make.Score("ThrowsLeft", diamond.transform, 0, 40);
-		Make.Sprite("Glow", diamond.transform).gameObject.AddComponent<ChaderBlink>().FeadSpan = new Vector2(0.5f, 1);
+		ChaderBlink glow = Make.Sprite("Glow", diamond.transform).gameObject.AddComponent<ChaderBlink>();
+		glow.FeadSpan = new Vector2(0.5f, 1);
+		glow.FeadSpeed = 1;
 		HandEffect hand = Make.Sprite("Hand", diamond.transform).gameObject.AddComponent<HandEffect>();
 		hand.PulseRange = new Vector2(0.3f, 1);
 		hand.PulseStrange = 1;
