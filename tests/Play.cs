@@ -1,6 +1,7 @@
 // Test helper: starts the example's game afresh, as a new process would, and plays it through
 // the example's own input commands.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,17 +11,17 @@ using UnityEngine;
 
 public static class Play
 {
+	// The game's static fields with the values a new process gives them (a type initializer runs only once).
+	static readonly Dictionary<FieldInfo, object> Fresh = typeof(GH).Assembly.GetTypes().Where(t => t.IsAbstract && t.IsSealed)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+		.ToDictionary(f => f, f => f.GetValue(null));
+
 	/// <summary>A fresh game with its own save folder, at the given scene (the map by default), its opening fade done.</summary>
 	public static void Start(int scene = 1)
 	{
 		// The game's static state starts as in a new process.
-		foreach (Type t in typeof(GH).Assembly.GetTypes().Where(t => t.IsAbstract && t.IsSealed))
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null)
-				t.TypeInitializer.Invoke(null, null);
-		}
+		foreach (KeyValuePair<FieldInfo, object> f in Fresh)
+			f.Key.SetValue(null, f.Value);
 		Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")), scene);
 		Do("wait 1");
 	}
