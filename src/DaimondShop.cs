@@ -16,7 +16,19 @@ public class DaimondShop : MonoBehaviour {
 	
 	void Awake()
 	{
-		
+		OpenIAB.purchaseFinished += PurchaseFinished;
+	}
+	
+	void OnDestroy()
+	{
+		OpenIAB.purchaseFinished -= PurchaseFinished;
+	}
+	
+	// Billing's answer to Buy: a paid pack is credited (BuyDaimonds takes 332, 532, 832 or 1232)
+	void PurchaseFinished(string sku, bool paid)
+	{
+		if(paid)
+			GH.centerScore.BuyDaimonds(32 + (sku == SKU_300 ? 300 : sku == SKU_500 ? 500 : sku == SKU_800 ? 800 : sku == SKU_1200 ? 1200 : 0));
 	}
 	// Use this for initialization
 	void Start () {
