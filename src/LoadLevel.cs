@@ -274,11 +274,19 @@ public class LoadLevel : MonoBehaviour {
 		{
 			GoToMenyState = false;
 			
-			MenyScreen.gameObject.SetActive(true);
+			if(startMeny)
+			{
+				startMeny.gameObject.SetActive(true);
+				startMeny.GameToMeny();
+			}
+			else
+			{
+				MenyScreen.gameObject.SetActive(true);
 			
-			MenyScreen.Focus(m_levelDone,Record,
-				winScreen.TotalScore,
-				winScreen.TotalDaimonds);
+				MenyScreen.Focus(m_levelDone,Record,
+					winScreen.TotalScore,
+					winScreen.TotalDaimonds);
+			}
 			gameObject.SetActive(false);
 			
 			Destroy(LevelInScene.gameObject);
@@ -395,6 +403,7 @@ public class LoadLevel : MonoBehaviour {
 	private bool Restarting;
 	private int RestartType;
 	public MapScript MenyScreen;
+	public StartMeny startMeny;
 	public ShowHelp helpShow;
 	
 	

@@ -51,10 +51,10 @@ public class PickLevel : MonoBehaviour {
 	
 	void SettScore(int nr) {
 		if(nr == 0) {
-			TempinfoArray = PlayerPrefs.GetString(WorldLevel + " " + nr, "0-1-0").Split('-');
+			TempinfoArray = PlayerPrefs.GetString((WorldLevel * 9 + nr) + "", "0-1-0").Split('-');
 		}
 		else {
-			TempinfoArray = PlayerPrefs.GetString(WorldLevel + " " + nr, "0-0-0").Split('-');
+			TempinfoArray = PlayerPrefs.GetString((WorldLevel * 9 + nr) + "", "0-0-0").Split('-');
 		}
 		levelbuttonInfo[nr].Sett(int.Parse(TempinfoArray[0]), int.Parse(TempinfoArray[1]));
 	}
@@ -78,6 +78,7 @@ public class PickLevel : MonoBehaviour {
 		if(Pressed) {
 			if(feadin.FeadUpdate()) {
 				Pressed = false;
+				startMeny.GameScene(WorldLevel * 9 + PressLevel, startMeny.Game.levels);
 			}
 		}
 

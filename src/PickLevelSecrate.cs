@@ -62,6 +62,7 @@ public class PickLevelSecrate : MonoBehaviour {
 		if(Pressed) {
 			if(feadin.FeadUpdate()) {
 				Pressed = false;
+				startMeny.GameScene(WorldLevel * 9 + PressLevel, startMeny.Game.levels);
 			}
 		}
 

@@ -193,6 +193,7 @@ public class StartMeny : MonoBehaviour {
 		LoadedGame = ((GameObject)Instantiate(Game.gameObject)).GetComponent<LoadLevel>();
 		
 		LoadedGame.SettSound(effect,musik);
+		LoadedGame.startMeny = this;
 		LoadedGame.SettLevel(levelNr, worldLevel, 0);
 		
 		gameObject.SetActive(false);
