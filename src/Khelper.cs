@@ -21,6 +21,7 @@ public class Khelper : MonoBehaviour
 		KHelper.MouseStartPos.y = KHelper.NewScreenPos.y;
 		KHelper.MouseStartPos.x -= KHelper.ScreenSize.x;
 		KHelper.MouseStartPos.y -= KHelper.ScreenSize.y;
+		KHelper.CalcScreen(Camera.main.GetComponent<tk2dCamera>());
 	}
 	
 	void Update () 
