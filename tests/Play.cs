@@ -10,17 +10,18 @@ using UnityEngine;
 
 public static class Play
 {
+	// The game's static fields as a new process has them, read before the game first runs (invoking
+	// a type initializer again does not run it again).
+	static readonly System.Collections.Generic.Dictionary<FieldInfo, object> FirstStatics = typeof(GH).Assembly.GetTypes()
+		.Where(t => t.IsAbstract && t.IsSealed).SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
 	/// <summary>A fresh game with its own save folder, at the given scene (the map by default), its opening fade done.</summary>
 	public static void Start(int scene = 1)
 	{
 		// The game's static state starts as in a new process.
-		foreach (Type t in typeof(GH).Assembly.GetTypes().Where(t => t.IsAbstract && t.IsSealed))
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null)
-				t.TypeInitializer.Invoke(null, null);
-		}
+		foreach (var f in FirstStatics)
+			f.Key.SetValue(null, f.Value);
 		Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")), scene);
 		Do("wait 1");
 	}
