@@ -292,7 +292,7 @@ public static class Scenes
 	}
 
 	// A sublevel: ground, the player's start, a diamond and the goal.
-	static LevelInfo Sublevel(string name, float coinX, float coinY, float goalX, float goalY)
+	public static LevelInfo Sublevel(string name, float coinX, float coinY, float goalX, float goalY)
 	{
 		LevelInfo level = Make.Add<LevelInfo>(null, name);
 		level.Throwsleft = 3;
@@ -308,7 +308,7 @@ public static class Scenes
 	}
 
 	// The game, inactive until a level starts.
-	static void BuildGame(SoundEffectPlayer sfp, MusikPlayer mp, LevelList firstWorld)
+	public static void BuildGame(SoundEffectPlayer sfp, MusikPlayer mp, LevelList firstWorld)
 	{
 		Game = Make.Add<LoadLevel>(null, "Game");
 		GameObject root = Game.gameObject;
