@@ -27,8 +27,8 @@ namespace UnityEngine
 		/// <summary>Ends every scene and starts afresh, with PlayerPrefs kept in the given folder.</summary>
 		public static void Reset(string dataFolder)
 		{
-			foreach (GameObject go in objects.ToList())
-				go.destroyed = true;
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList())
+				DestroyNow(go);
 			objects.Clear();
 			doomed.Clear();
 			sceneToLoad = null;
