@@ -432,7 +432,7 @@ public class LoadLevel : MonoBehaviour {
 				Debug.Log("lololsss");
 				m_levelDone = true;
 				
-				if(TotalScore > PlayerPrefs.GetInt("BestScoreL"+levels.LevelScoreId,0))
+				if(winScreen.TotalScore > PlayerPrefs.GetInt("BestScoreL"+levels.LevelScoreId,0))
 				{
 					Record = true;
 					PlayerPrefs.SetInt("BestScoreL"+levels.LevelScoreId,winScreen.TotalScore);
@@ -652,6 +652,7 @@ public class LoadLevel : MonoBehaviour {
 		
 		LevelNr = nr;
 		levels = playLevel;
+		Current = startNr;
 		
 		
 		GuiHandler.OkPress = true;
