@@ -10,16 +10,17 @@ using UnityEngine;
 
 public static class Play
 {
+	static readonly System.Collections.Generic.Dictionary<FieldInfo, object> FirstValues = new System.Collections.Generic.Dictionary<FieldInfo, object>();
+
 	/// <summary>A fresh game with its own save folder, at the given scene (the map by default), its opening fade done.</summary>
 	public static void Start(int scene = 1)
 	{
 		// The game's static state starts as in a new process.
 		foreach (Type t in typeof(GH).Assembly.GetTypes().Where(t => t.IsAbstract && t.IsSealed))
 		{
+			// A type initializer runs only once in .NET, so each field gets back the value it had first.
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null)
-				t.TypeInitializer.Invoke(null, null);
+				f.SetValue(null, FirstValues.TryGetValue(f, out object v) ? v : FirstValues[f] = f.GetValue(null));
 		}
 		Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")), scene);
 		Do("wait 1");
