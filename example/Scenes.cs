@@ -378,7 +378,7 @@ public static class Scenes
 			Left = Trigger(hero, "Left", -22, 0, 6, 30), Right = Trigger(hero, "Right", 22, 0, 6, 30) };
 		tk2dSprite img = Make.Sprite("PlayerImg");
 		Make.Add<GetThisObjekt>(img.transform, "Mouth", 20, 10);
-		AnimationPlay face = Make.Add<tk2dAnimatedSprite>(img.transform, "Face", 0, 10).gameObject.AddComponent<AnimationPlay>();
+		AnimationPlay face = Make.Add<tk2dAnimatedSprite>(img.transform, "Face", 0, 40).gameObject.AddComponent<AnimationPlay>();
 		face.RandomTimer = new Vector2(2, 4);
 		face.Clips = new List<ClipInfo> { new ClipInfo { Chanse = 50, clipName = "Blink", ID = 1 } };
 		player.PlayerImg = Engine.MakePrefab(img.gameObject).GetComponent<tk2dSprite>();
