@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static readonly List<string> Log = new List<string>();
 		public static readonly List<Exception> Errors = new List<Exception>();
 
-		/// <summary>Ends every scene and starts afresh, with PlayerPrefs kept in the given folder.</summary>
+		/// <summary>Ends every scene and starts afresh, with PlayerPrefs kept in the given folder and the random numbers seeded.</summary>
 		public static void Reset(string dataFolder)
 		{
 			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList())
@@ -45,6 +45,11 @@ namespace UnityEngine
 			Directory.CreateDirectory(Application.persistentDataPath);
 			Application.loadedLevel = 0;
 			PlayerPrefs.Unload();
+			AudioListener.volume = 1;
+			AudioListener.pause = false;
+			Handheld.LastMovie = null;
+			// The same input gives the same run.
+			Random.seed = 0;
 		}
 
 		/// <summary>Objects made until EndScene get no message; EndScene wakes them as a loaded scene.</summary>
