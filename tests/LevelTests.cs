@@ -148,10 +148,7 @@ public class LevelTests
 
 		// A better total on a replay is the new best, shown as a record.
 		Play.Do("tap 512 384", "wait 6", "tap 400 300", "wait 0.5", "tap 170 90", "wait 0.5", "tap 450 250", "wait 3");
-		Play.Throw();
-		Play.Do("tap 650 250", "wait 2");
-		Play.Throw();
-		Play.Do("tap 650 250", "wait 3");
+		Play.WinWorld();
 		Assert.Equal(6000, PlayerPrefs.GetInt("BestScoreL0", 0));
 		Assert.True(Scenes.LevelDone.RecordSign.activeSelf);
 	}

@@ -11,10 +11,7 @@ public class MapTests
 	static void WinFirstWorld()
 	{
 		Play.StartFirstLevel();
-		Play.Throw();
-		Play.Do("tap 650 250", "wait 2");
-		Play.Throw();
-		Play.Do("tap 650 250", "wait 3");
+		Play.WinWorld();
 	}
 
 	[Fact]
@@ -288,10 +285,7 @@ public class MapTests
 		Assert.True(GH.DHM.ManaHelp.activeSelf);
 		PlayerPrefs.SetInt("Locked 1", 1);
 		Play.Do("tap 512 384", "wait 6", "tap 600 420", "wait 0.5", "tap 170 90", "wait 0.5", "tap 450 250", "wait 3");
-		Play.Throw();
-		Play.Do("tap 650 250", "wait 2");
-		Play.Throw();
-		Play.Do("tap 650 250", "wait 3");
+		Play.WinWorld();
 		Assert.Equal(2, PlayerPrefs.GetInt("IntroFace", 0));
 		Assert.False(GH.DHM.ManaHelp.activeSelf);
 	}

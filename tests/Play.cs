@@ -45,5 +45,14 @@ public static class Play
 		Do("press " + at.x + " " + at.y, "move " + (at.x + dx / 2) + " " + (at.y + dy / 2), "move " + (at.x + dx) + " " + (at.y + dy), "release", "wait 2");
 	}
 
+	/// <summary>Wins both sublevels of the world in play and lets the game go back to the map.</summary>
+	public static void WinWorld()
+	{
+		Throw();
+		Do("tap 650 250", "wait 2");
+		Throw();
+		Do("tap 650 250", "wait 3");
+	}
+
 	public static bool Logged(string line) { return Engine.Log.Contains(line); }
 }
