@@ -85,7 +85,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody;
 		public GameObject gameObject;
 		public Vector3 impactForceSum;
-		public Vector3 relativeVelocity;
 	}
 
 	public struct RaycastHit
@@ -164,7 +163,7 @@ namespace UnityEngine
 			Rigidbody mine = self.attachedRigidbody, theirs = other.attachedRigidbody;
 			Vector3 v = (theirs == null ? Vector3.zero : theirs.velocity) - (mine == null ? Vector3.zero : mine.velocity);
 			float mass = theirs != null ? theirs.mass : mine.mass;
-			return new Collision { collider = other, rigidbody = theirs, gameObject = other.gameObject, relativeVelocity = v, impactForceSum = v * mass };
+			return new Collision { collider = other, rigidbody = theirs, gameObject = other.gameObject, impactForceSum = v * mass };
 		}
 
 		static void Tell(Collider target, string message, object arg)
