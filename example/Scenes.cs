@@ -34,35 +34,10 @@ public static class Scenes
 	static void BuildMap()
 	{
 		// Shared parts, alive while the map or the game is up.
-		GameObject managers = Make.Obj("Managers");
-		managers.AddComponent<KCenterButtonHelp>();
-		SoundEffectPlayer sfp = managers.AddComponent<SoundEffectPlayer>();
-		sfp.TotalAudioSourses = 4;
-		sfp.SoundEffects = new List<SoundEffect>();
-		foreach (string name in new[] { "Button", "Coin", "Bump", "BumpHard", "Drag", "Win", "Win0", "Win1", "Win2", "Winsound" })
-			sfp.SoundEffects.Add(new SoundEffect { Name = name, Clips = Make.Clips(name, 4) });
-		MusikPlayer mp = managers.AddComponent<MusikPlayer>();
-		mp.MusikList = new List<MusikData>();
-		foreach (string name in new[] { "Meny", "World0", "World1", "World2" })
-			mp.MusikList.Add(new MusikData { Name = name, Clips = new AudioClip(name, 60) });
-		mp.MusikHandlersData = new List<MusikHandlerData> { new MusikHandlerData { Name = "Musik", TotalSoundSourse = 2 } };
-		mp.MusikStandardSettings = new MusikSettings { MaxVolume = 0.5f, FeedInTime = 0.5f, FeedOutTime = 0.5f };
-		SprakList languages = managers.AddComponent<SprakList>();
-		Sprak english = managers.AddComponent<Sprak>();
-		english.texts = new List<Catogory>();
-		for (int c = 0; c < 6; c++)
-		{
-			Catogory cat = new Catogory { Type = "Category" + c, texts = new List<string>() };
-			for (int e = 0; e < (c == 4 ? 4 : 15); e++)
-				cat.texts.Add(c == 4 ? "Well done " + e : "Text " + c + "-" + e);
-			english.texts.Add(cat);
-		}
-		languages.spraks = new List<Sprak> { english };
-		CenterScore score = managers.AddComponent<CenterScore>();
-		score.PowerUps = new[] {
-			new PowerUp { Name = "Bouncy", Cost = 10 }, new PowerUp { Name = "Magnet", Cost = 15 },
-			new PowerUp { Name = "Axe", Cost = 20 }, new PowerUp { Name = "Fireball", Cost = 25 },
-			new PowerUp { Name = "Heart", Cost = 5 } };
+		GameObject managers = BuildManagers();
+		SoundEffectPlayer sfp = managers.GetComponent<SoundEffectPlayer>();
+		MusikPlayer mp = managers.GetComponent<MusikPlayer>();
+		CenterScore score = managers.GetComponent<CenterScore>();
 
 		// The map camera and the screens that move with it.
 		GameObject camObj = Make.Obj("MapCamera");
@@ -282,6 +257,41 @@ public static class Scenes
 		Map.GameSceneScript = Game;
 		Game.helpShow = Map.helpShow;
 		Game.adMob = Map.adMob;
+	}
+
+	/// <summary>The button helper, sound effects, music, languages and score, as scene 1 holds them.</summary>
+	public static GameObject BuildManagers()
+	{
+		GameObject managers = Make.Obj("Managers");
+		managers.AddComponent<KCenterButtonHelp>();
+		SoundEffectPlayer sfp = managers.AddComponent<SoundEffectPlayer>();
+		sfp.TotalAudioSourses = 4;
+		sfp.SoundEffects = new List<SoundEffect>();
+		foreach (string name in new[] { "Button", "Coin", "Bump", "BumpHard", "Drag", "Win", "Win0", "Win1", "Win2", "Winsound" })
+			sfp.SoundEffects.Add(new SoundEffect { Name = name, Clips = Make.Clips(name, 4) });
+		MusikPlayer mp = managers.AddComponent<MusikPlayer>();
+		mp.MusikList = new List<MusikData>();
+		foreach (string name in new[] { "Meny", "World0", "World1", "World2" })
+			mp.MusikList.Add(new MusikData { Name = name, Clips = new AudioClip(name, 60) });
+		mp.MusikHandlersData = new List<MusikHandlerData> { new MusikHandlerData { Name = "Musik", TotalSoundSourse = 2 } };
+		mp.MusikStandardSettings = new MusikSettings { MaxVolume = 0.5f, FeedInTime = 0.5f, FeedOutTime = 0.5f };
+		SprakList languages = managers.AddComponent<SprakList>();
+		Sprak english = managers.AddComponent<Sprak>();
+		english.texts = new List<Catogory>();
+		for (int c = 0; c < 6; c++)
+		{
+			Catogory cat = new Catogory { Type = "Category" + c, texts = new List<string>() };
+			for (int e = 0; e < (c == 4 ? 4 : 15); e++)
+				cat.texts.Add(c == 4 ? "Well done " + e : "Text " + c + "-" + e);
+			english.texts.Add(cat);
+		}
+		languages.spraks = new List<Sprak> { english };
+		CenterScore score = managers.AddComponent<CenterScore>();
+		score.PowerUps = new[] {
+			new PowerUp { Name = "Bouncy", Cost = 10 }, new PowerUp { Name = "Magnet", Cost = 15 },
+			new PowerUp { Name = "Axe", Cost = 20 }, new PowerUp { Name = "Fireball", Cost = 25 },
+			new PowerUp { Name = "Heart", Cost = 5 } };
+		return managers;
 	}
 
 	static void Heart(HartLine line)

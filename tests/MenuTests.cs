@@ -201,20 +201,10 @@ static class Menu
 	public static StartMeny Build()
 	{
 		Begin();
-		GameObject managers = Make.Obj("Managers");
-		SoundEffectPlayer sfp = managers.AddComponent<SoundEffectPlayer>();
-		sfp.TotalAudioSourses = 4;
-		sfp.SoundEffects = new[] { "Button", "Coin", "Bump", "BumpHard", "Drag", "Win", "Win0", "Win1", "Win2", "Winsound" }
-			.Select(n => new SoundEffect { Name = n, Clips = Make.Clips(n, 4) }).ToList();
-		MusikPlayer mp = managers.AddComponent<MusikPlayer>();
-		mp.MusikList = new[] { "Meny", "World0", "World1", "World2" }.Select(n => new MusikData { Name = n, Clips = new AudioClip(n, 60) }).ToList();
-		mp.MusikHandlersData = new List<MusikHandlerData> { new MusikHandlerData { Name = "Musik", TotalSoundSourse = 2 } };
-		mp.MusikStandardSettings = new MusikSettings { MaxVolume = 0.5f, FeedInTime = 0.5f, FeedOutTime = 0.5f };
-		Sprak words = managers.AddComponent<Sprak>();
-		words.texts = Enumerable.Range(0, 6).Select(c => new Catogory { texts = Enumerable.Range(0, 4).Select(e => "Text " + e).ToList() }).ToList();
-		managers.AddComponent<SprakList>().spraks = new List<Sprak> { words };
-		CenterScore score = managers.AddComponent<CenterScore>();
-		score.PowerUps = new PowerUp[0];
+		GameObject managers = Scenes.BuildManagers();
+		SoundEffectPlayer sfp = managers.GetComponent<SoundEffectPlayer>();
+		MusikPlayer mp = managers.GetComponent<MusikPlayer>();
+		CenterScore score = managers.GetComponent<CenterScore>();
 		score.DiamantNr = Make.Digits("Diamonds", managers.transform, 0, 0);
 
 		GameObject cam = Make.Obj("MenuCamera");
