@@ -349,7 +349,6 @@ namespace UnityEngine
 
 		internal static void BeginFrame()
 		{
-			wasHeld = held;
 			held = nextHeld;
 			mousePosition = nextPosition;
 			keysDown.Clear();
