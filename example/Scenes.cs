@@ -203,12 +203,14 @@ public static class Scenes
 		}
 		PowerShop.gameObject.SetActive(false);
 
-		// The diamond shop: four packs and a close button.
+		// The diamond shop behind its button in the top band: four packs and a close button.
 		DiamondShop = Make.Add<DaimondShop>(ui, "DiamondShop");
 		DiamondShop.ShopButtons = new List<GameObject>();
 		for (int i = 0; i < 5; i++)
 			DiamondShop.ShopButtons.Add(Make.Obj("Pack" + i, DiamondShop.transform, i < 4 ? 250 + 150 * i : 900, i < 4 ? 384 : 650));
 		DiamondShop.gameObject.SetActive(false);
+		Map.OpenDaimondShop = Make.Button("OpenDiamondShop", ui, 520, 730, 60, 60, 0);
+		Map.DaimondShopObj = DiamondShop.gameObject;
 
 		// Quit and options.
 		Quit = Make.Add<QuitOptionHAndler>(ui, "QuitOptions");

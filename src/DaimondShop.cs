@@ -16,19 +16,19 @@ public class DaimondShop : MonoBehaviour {
 	
 	void Awake()
 	{
-		OpenIAB.purchaseFinished += PurchaseFinished;
+		OpenIABEventManager.purchaseSucceededEvent += PurchaseSucceeded;
 	}
 	
 	void OnDestroy()
 	{
-		OpenIAB.purchaseFinished -= PurchaseFinished;
+		OpenIABEventManager.purchaseSucceededEvent -= PurchaseSucceeded;
 	}
 	
-	// Billing's answer to Buy: a paid pack is credited (BuyDaimonds takes 332, 532, 832 or 1232)
-	void PurchaseFinished(string sku, bool paid)
+	// Billing reports a pack bought in Buy: it is credited (BuyDaimonds takes 332, 532, 832 or 1232)
+	void PurchaseSucceeded(Purchase purchase)
 	{
-		if(paid)
-			GH.centerScore.BuyDaimonds(32 + (sku == SKU_300 ? 300 : sku == SKU_500 ? 500 : sku == SKU_800 ? 800 : sku == SKU_1200 ? 1200 : 0));
+		string sku = purchase.Sku;
+		GH.centerScore.BuyDaimonds(32 + (sku == SKU_300 ? 300 : sku == SKU_500 ? 500 : sku == SKU_800 ? 800 : sku == SKU_1200 ? 1200 : 0));
 	}
 	// Use this for initialization
 	void Start () {

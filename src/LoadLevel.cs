@@ -376,6 +376,10 @@ public class LoadLevel : MonoBehaviour {
 				{
 					TotalScore = 0;
 				}
+				if(TotalScore > PlayerPrefs.GetInt("BestScoreL"+LevelNr+" "+levels.LevelScoreId,0))
+				{
+					PlayerPrefs.SetInt("BestScoreL"+LevelNr+" "+levels.LevelScoreId,TotalScore);
+				}
 				winScreen.TotalScore += TotalScore;
 				winScreen.TotalDaimonds += Dimonds;
 				

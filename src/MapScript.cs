@@ -43,6 +43,8 @@ public class MapScript : MonoBehaviour {
 
     public KSimpleButton OpenShop;
     public GameObject Shop;
+    public KSimpleButton OpenDaimondShop;
+    public GameObject DaimondShopObj;
 
     /// <summary>
     /// Set by RunLevel; Update then does nothing else until the fade ends and CreateLevel has run.
@@ -283,7 +285,7 @@ public class MapScript : MonoBehaviour {
 
                 // Example: ScoreNeeded 500 and TotalScore 620 moves CurrentLevel from 3 to 4; a
                 // lower score keeps it at 3, and the value is saved either way.
-                if (LevelButtons[StartedLevel].ScoreNeeded <= TotalScore)
+                if (LevelButtons[StartedLevel].ScoreNeeded <= TotalScore && CurrentLevel < LevelButtons.Length - 1)
                 {
                     ++CurrentLevel;
                 }
@@ -418,6 +420,12 @@ public class MapScript : MonoBehaviour {
                     enabled = false;
                     
                     Shop.SetActive(true);
+                }
+                else if (OpenDaimondShop.CheckButton(m_tempMouseButton))
+                {
+                    // DaimondShop holds its own layer and gives 0 back as it closes, so the map
+                    // stays enabled.
+                    DaimondShopObj.SetActive(true);
                 }
                 return;
             }

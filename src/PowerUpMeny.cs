@@ -100,6 +100,7 @@ public class PowerUpMeny : MonoBehaviour
 				gameObject.SetActive(false);
 				mapMovment.enabled = true;
 				Mapscript.enabled = true;
+				KHelper.ButtonLayer = 0;
 				return;
 			}
 			

@@ -162,6 +162,33 @@ public class MapTests
 	}
 
 	[Fact]
+	public void ThePanelShowsTheBestOfAWonSublevel()
+	{
+		Play.Start();
+		WinFirstWorld();
+		Play.Do("tap 512 384", "wait 6", "tap 400 300", "wait 0.5");
+		Assert.Equal("3000", Scenes.LevelInfo.texts[3].text);
+	}
+
+	[Fact]
+	public void WinningTheLastWorldKeepsTheHeroOnItsPinAndTheMapUp()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("CurrentLevel", 2);
+		PlayerPrefs.SetInt("PPowerUnlocked 1", 1);
+		PlayerPrefs.SetInt("PPower 1", 1);
+		Reopen();
+		Play.Do("tap 800 300", "wait 0.5", "tap 170 90", "wait 0.5", "tap 450 300", "wait 3");
+		Play.WinWorld();
+		Assert.True(Scenes.Map.gameObject.activeSelf && Scenes.Map.Cam.gameObject.activeSelf);
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel", 0));
+		Play.Do("tap 512 384", "wait 6");
+		Reopen();
+		Assert.Equal((Vector2)Scenes.Map.LevelButtons[2].transform.position, (Vector2)Scenes.Map.SteveImg.transform.position);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void M8_HeartsStopAtTenRefuseToGoBelowZeroAndAreSaved()
 	{
 		Play.Start();
@@ -226,11 +253,21 @@ public class MapTests
 	}
 
 	[Fact]
+	public void TheShopsInfoExitGivesThePinsBack()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("IntroFace", 2);
+		Reopen();
+		Play.Do("tap 950 700", "tap 960 60", "tap 400 300", "wait 0.5");
+		Assert.True(Scenes.LevelInfo.Showing);
+	}
+
+	[Fact]
 	public void M11_APaidPackIsCreditedAnUnpaidOneIsNotAndCloseHidesTheShop()
 	{
 		Play.Start();
-		Scenes.DiamondShop.gameObject.SetActive(true); // as a scene button opening the shop would
-		Play.Do("tap 250 384");
+		Play.Do("tap 520 730", "tap 250 384");
+		Assert.True(Scenes.Map.enabled);
 		Assert.True(Play.Logged("OpenIAB: purchaseProduct steve_shop_300_diamonds"));
 		Assert.Equal(0, GH.centerScore.diamanter);
 		Func<string, bool> unpaid = OpenIAB.storeAnswer;

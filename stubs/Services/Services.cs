@@ -8,17 +8,33 @@ namespace OnePF
 	// Billing: every purchase answers unpaid and credits nothing.
 	public static class OpenIAB
 	{
-		/// <summary>Reports a purchase's outcome: the SKU, and whether it was paid.</summary>
-		public static event Action<string, bool> purchaseFinished;
 		/// <summary>The store's answer to a SKU; unpaid here.</summary>
 		public static Func<string, bool> storeAnswer = sku => false;
 
+		/// <summary>A paid answer is reported through OpenIABEventManager.purchaseSucceededEvent.</summary>
 		public static void purchaseProduct(string sku, string developerPayload)
 		{
 			Debug.Log("OpenIAB: purchaseProduct " + sku);
-			if (purchaseFinished != null)
-				purchaseFinished(sku, storeAnswer(sku));
+			if (storeAnswer(sku))
+				OpenIABEventManager.Succeeded(new Purchase { Sku = sku });
 		}
+	}
+
+	public class Purchase
+	{
+		public string Sku { get; internal set; }
+	}
+}
+
+// Billing's events: a purchase the store answered paid.
+public static class OpenIABEventManager
+{
+	public static event Action<OnePF.Purchase> purchaseSucceededEvent;
+
+	internal static void Succeeded(OnePF.Purchase purchase)
+	{
+		if (purchaseSucceededEvent != null)
+			purchaseSucceededEvent(purchase);
 	}
 }
 
