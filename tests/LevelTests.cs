@@ -43,7 +43,7 @@ public class LevelTests
 		Assert.True(Hero.PlayerImg.scale.x > 0);
 		Play.Do("release", "wait 0.5");
 		Assert.True(Hero.transform.position.y > 300);
-		for (int i = 0; i < 90 && !(Hero.triggers.Bottom.Triggerd && Hero.rigidbody.velocity.y < 0); i++)
+		for (int i = 0; i < 90 && !Hero.triggers.Bottom.Triggerd; i++)
 			Play.Do("wait 0.034");
 		Play.Do("wait 0.034");
 		Assert.True(Hero.triggers.Bottom.Triggerd);

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's physics: rigidbodies move by their velocity, colliders are boxes
 // aligned to the axes, overlaps send the trigger and collision messages, and Raycast finds the
-// nearest box. There is no collision response.
+// nearest box. A moving body is pushed out of a fixed box it overlaps, along the axis of least
+// overlap, and sent back from it times the boxes' average bounciness; no friction, no rotation
+// from contacts, no contacts of two moving bodies.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -154,6 +156,49 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
+
+			foreach (Collider a in Colliders())
+			{
+				Rigidbody body = a.attachedRigidbody;
+				if (a.isTrigger || body == null || body.isKinematic)
+					continue;
+				foreach (Collider b in Colliders())
+				{
+					Rigidbody other = b.attachedRigidbody;
+					if (!b.isTrigger && (other == null || other.isKinematic))
+						PushOut(body, a.bounds, b.bounds, (a.material.bounciness + b.material.bounciness) / 2);
+				}
+			}
+		}
+
+		// Moves the body out of the fixed box along the axis of least overlap; its velocity into
+		// the box is sent back times the bounciness.
+		static void PushOut(Rigidbody body, Bounds mine, Bounds fixedBox, float bounciness)
+		{
+			if (!mine.Intersects(fixedBox))
+				return;
+			int axis = 0;
+			float least = float.PositiveInfinity, push = 0;
+			for (int k = 0; k < 3; k++)
+			{
+				float up = fixedBox.max[k] - mine.min[k], down = mine.max[k] - fixedBox.min[k];
+				if (System.Math.Min(up, down) < least)
+				{
+					least = System.Math.Min(up, down);
+					axis = k;
+					push = up < down ? up : -down;
+				}
+			}
+			if (least <= 0)
+				return;
+			Vector3 move = Vector3.zero, v = body.velocity;
+			move[axis] = push;
+			body.transform.position += move;
+			if (v[axis] * push < 0)
+			{
+				v[axis] = -v[axis] * bounciness;
+				body.velocity = v;
+			}
 		}
 
 		// What the receiver's collision says of the other: its parts and the impact from the
