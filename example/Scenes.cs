@@ -76,7 +76,8 @@ public static class Scenes
 		Map.helpShow = Make.Add<ShowHelp>(ui, "Help", 512, 600);
 		Map.OpenShop = Make.Button("OpenShop", ui, 950, 700, 80, 80, 0);
 
-		// The worlds: three level lists over the two sublevels.
+		// The worlds: the first plays the two plain sublevels; the second and third get theirs once
+		// the game is built, since the third's followers watch its hero and camera.
 		Sublevels = new List<LevelInfo> { Sublevel("Level1", 400, 325, 700, 420), Sublevel("Level2", 470, 370, 700, 420) };
 		LevelsList worlds = Make.Add<LevelsList>(null, "Worlds");
 		worlds.levels = new LevelList[3];
@@ -86,7 +87,7 @@ public static class Scenes
 			list.Levels = new List<LevelInfo>(Sublevels);
 			list.LevelScoreId = i;
 			list.BackGroundUse = i == 1 ? 2 : 1;
-			list.CostToUnlock = i == 1 ? 30 : 0;
+			list.CostToUnlock = i == 1 ? 2 : 0;
 			list.StaminaCost = i == 2 ? 3 : 2;
 			worlds.levels[i] = list;
 		}
@@ -256,6 +257,8 @@ public static class Scenes
 		moreApps.gameObject.AddComponent<GetMoreApps>();
 
 		BuildGame(sfp, mp, worlds.levels[0]);
+		worlds.levels[1].Levels = SecondWorld();
+		worlds.levels[2].Levels = ThirdWorld();
 		Map.GameSceneScript = Game;
 		Game.helpShow = Map.helpShow;
 		Game.adMob = Map.adMob;
@@ -290,7 +293,7 @@ public static class Scenes
 		languages.spraks = new List<Sprak> { english };
 		CenterScore score = managers.AddComponent<CenterScore>();
 		score.PowerUps = new[] {
-			new PowerUp { Name = "Bouncy", Cost = 10 }, new PowerUp { Name = "Magnet", Cost = 15 },
+			new PowerUp { Name = "Bouncy", Cost = 10 }, new PowerUp { Name = "Magnet", Cost = 4 },
 			new PowerUp { Name = "Axe", Cost = 20 }, new PowerUp { Name = "Fireball", Cost = 25 },
 			new PowerUp { Name = "Heart", Cost = 5 } };
 		return managers;
@@ -303,8 +306,8 @@ public static class Scenes
 		Make.Anim(line.Hart, "InBlob", 0.3f);
 	}
 
-	// A sublevel: ground, the player's start, a diamond and the goal.
-	public static LevelInfo Sublevel(string name, float coinX, float coinY, float goalX, float goalY)
+	// A sublevel: ground, the player's start, a diamond, the goal and the parts given.
+	public static LevelInfo Sublevel(string name, float coinX, float coinY, float goalX, float goalY, System.Action<Transform> parts = null)
 	{
 		LevelInfo level = Make.Add<LevelInfo>(null, name);
 		level.Throwsleft = 3;
@@ -315,8 +318,132 @@ public static class Scenes
 		Make.Add<PlayerStartPos>(level.transform, "Start", 150, 100).gameObject.AddComponent<Renderer>();
 		Make.Add<Coin>(level.transform, "Coin", coinX, coinY).gameObject.AddComponent<Renderer>();
 		Make.Add<Goal>(level.transform, "Goal", goalX, goalY);
+		if (parts != null)
+			parts(level.transform);
 		Engine.MakePrefab(level.gameObject);
 		return level;
+	}
+
+	// The second world: a time attack, the tutorial with a no-hold zone and a log under the goal,
+	// and breakables with a second diamond that lasts one throw.
+	static List<LevelInfo> SecondWorld()
+	{
+		LevelInfo timed = Sublevel("TimeAttack", 400, 325, 700, 420);
+		timed.UseTimer = true;
+		return new List<LevelInfo> { timed, Sublevel("Tutorial", 400, 325, 700, 420, l =>
+		{
+			HelpHandler help = Make.Add<HelpHandler>(l, "Help");
+			help.SpawnLine = Engine.MakePrefab(Make.Sprite("Line").gameObject);
+			help.SpawnTimer = 0.1f;
+			help.SpawnPoint = Make.Obj("LineFrom", help.transform, 150, 100);
+			help.Texts = new List<tk2dTextMesh>();
+			for (int i = 0; i < 3; i++)
+				help.Texts.Add(Make.Obj("Text" + i, help.transform, 512, 600, false).AddComponent<tk2dTextMesh>());
+			help.Arrow = Make.Sprite("Arrow", help.transform, 150, 200);
+			Make.Anim(help.Arrow.gameObject, "StevePoint", 1f, "HousePoint", 1f);
+			help.Hand = Make.Sprite("Hand", help.transform, 150, 100).gameObject.AddComponent<HandEffect>();
+			Make.Anim(help.Hand.gameObject, "HandMove", 1f);
+			Make.Box(Make.Add<CantHoldZone>(l, "NoHold", 500, 360).gameObject, 100, 100, true);
+			TileLoggs log = Make.Add<TileLoggs>(l, "Logg", 700, 330);
+			log.Box = Make.Obj("LoggBox", log.transform);
+			log.Box.AddComponent<Renderer>();
+			log.Box.transform.localScale = new Vector3(200, 30, 1);
+			Make.Box(log.Box, 1, 1, false);
+			log.Sprite = Make.Sprite("Tile", log.transform);
+		}), Sublevel("Breakables", 400, 325, 700, 420, l =>
+		{
+			Transform bush = Make.Obj("Bush", l, 230, 180).transform;
+			Make.Box(Make.Obj("BushBox", bush), 40, 40, false).gameObject.AddComponent<Destroy>().Life = 50;
+			Make.Sprite("Leaf", bush).gameObject.AddComponent<LeafEffect>();
+			Transform crate = Make.Obj("Crate", l, 600, 440).transform;
+			Make.Box(Make.Obj("CrateBox", crate), 40, 40, false).gameObject.AddComponent<DestroyObject>().StartLifeHitts = 1;
+			Make.Add<FallaObject>(l, "Rock", 900, 100).gameObject.AddComponent<Rigidbody>();
+			Coin quick = Make.Add<Coin>(l, "Coin2", 520, 400);
+			quick.Throws = 1;
+			quick.gameObject.AddComponent<Renderer>();
+		}) };
+	}
+
+	// The third world: force zones, a trigger plate with its events, and the axe thrower guarding
+	// the ground in a level wider and higher than the screen, with followers and shakers.
+	static List<LevelInfo> ThirdWorld()
+	{
+		LevelInfo wide = Sublevel("Axes", 400, 325, 700, 420, l =>
+		{
+			AxeThrower axes = Make.Add<AxeThrower>(l, "Axes", 600, 100);
+			YxaAnimation arm = axes.gameObject.AddComponent<YxaAnimation>();
+			arm.imgHand1 = Make.Sprite("Hand1", axes.transform);
+			arm.imgHand2 = Make.Sprite("Hand2", axes.transform);
+			arm.imgHand3 = Make.Sprite("Hand3", axes.transform);
+			arm.imgYxa1 = Make.Sprite("Axe1", axes.transform);
+			arm.imgYxa2 = Make.Sprite("Axe2", axes.transform);
+			arm.Speed = 0.2f;
+			axes.StartPoint = Make.Obj("From", axes.transform);
+			axes.EndPoint = Make.Obj("To", axes.transform, -300, 0);
+			axes.AxeObjects = new List<GameObject> { Engine.MakePrefab(Make.Sprite("Axe").gameObject) };
+			axes.SpawnTimer = new List<float> { 1 };
+			axes.StartSpeed = axes.TargetSpeed = 300;
+			axes.TotalAxe = 3;
+			axes.PreStart = 1;
+			Make.Box(Make.Obj("GroundLeft", l, -250, 40), 500, 80, false);
+			Make.Box(Make.Obj("WallLeft", l, -520, 300), 40, 600, false);
+			Make.Add<CamCheke>(l, "Quake", 512, 700);
+			RandomChacke tremble = Make.Add<RandomChacke>(l, "Tremble", 200, 650);
+			tremble.RandomSkakX = tremble.RandomSkakY = tremble.DurationTimer = new Vector2(1, 2);
+			tremble.TimmerBeten = new Vector2(0.05f, 0.05f);
+			FollowPlayer hills = Make.Add<FollowPlayer>(l, "Hills", 0, 300);
+			hills.player = Game.PlayerObj.gameObject;
+			hills.ScrollBackGroundX = true;
+			hills.ScrollSpeed = 1;
+			hills.MaxX = new Vector2(1000, -1000);
+			Paralax clouds = Make.Add<Paralax>(l, "Clouds", 0, 500);
+			clouds.ParalaxObject = Game.cam.gameObject;
+			clouds.Value = 0.5f;
+			clouds.Calc = true;
+		});
+		wide.MoveX = 500;
+		wide.MoveY = 300;
+		return new List<LevelInfo> { Sublevel("Forces", 550, 590, 700, 650, l =>
+		{
+			Make.Box(Make.Add<FlyGround>(l, "Lift", 260, 200).gameObject, 60, 60, true);
+			Flekt push = Make.Add<Flekt>(l, "Push", 400, 420);
+			Make.Box(push.gameObject, 60, 60, true);
+			push.Bottom = Make.Obj("From", push.transform, 0, -50);
+			push.transform.rotation = Quaternion.Euler(-90, 0, 0);
+			Flekto draft = Make.Add<Flekto>(l, "Draft", 470, 500);
+			Make.Box(draft.gameObject, 60, 60, true);
+			draft.Power = 1;
+			draft.MaxDis = 50;
+			draft.StartPos = Make.Obj("From", draft.transform, 0, -50);
+			GameObject raft = Make.Obj("Float", l, 900, 150);
+			raft.AddComponent<Rigidbody>().mass = 100;
+			raft.AddComponent<WatterEffect>();
+			Make.Box(raft, 60, 20, false);
+			Make.Box(Make.Obj("Ceiling", l, 900, 300), 200, 20, false);
+			Snurra spin = Make.Add<Snurra>(l, "Spinner", 850, 600);
+			spin.gameObject.AddComponent<Rigidbody>();
+			spin.On = true;
+			spin.RotationSpeed = 2;
+		}), Sublevel("Events", 400, 325, 700, 420, l =>
+		{
+			TriggerEventButton plate = Make.Add<TriggerEventButton>(l, "Plate", 300, 240);
+			Make.Box(plate.gameObject, 60, 60, true);
+			MoveLogEvent log = Make.Add<MoveLogEvent>(l, "Log", 600, 600);
+			log.Dir = Vector3.right;
+			log.Speed = 100;
+			log.MoveTime = 1;
+			log.RotateObjekt = Make.Obj("Wheel", log.transform);
+			log.RedLight = Make.Sprite("Red", log.transform);
+			log.GreenLight = Make.Sprite("Green", log.transform).gameObject;
+			SpakEvent lever = Make.Add<SpakEvent>(l, "Lever", 300, 200);
+			lever.Spak = Make.Obj("Stick", lever.transform, 0, 40);
+			EventTriggerd door = Make.Add<EventTriggerd>(l, "Door", 800, 600), wall = Make.Add<EventTriggerd>(l, "Wall", 620, 420), mill = Make.Add<EventTriggerd>(l, "Mill", 150, 600);
+			door.gameObject.AddComponent<MoveUp>();
+			wall.gameObject.AddComponent<Remove>();
+			Make.Box(wall.gameObject, 20, 200, false);
+			mill.gameObject.AddComponent<startRotate>().RotationSpeed = 90;
+			plate.events = new List<EventTriggerd> { log, lever, door, wall, mill };
+		}), wide };
 	}
 
 	// The game, inactive until a level starts.

@@ -32,6 +32,9 @@ public class CointScript : MonoBehaviour {
 		PrevThrows = 0;
 		score.SettNr( (int)TotalThrows);
 		Startpos = transform.position;
+		// A time attack counts its diamonds from the start, as LoadLevel's Restart hides them
+		if(WorldHelper.LoadLevel.LevelInScene.UseTimer)
+			Restart(true);
 	}
 	public void End()
 	{

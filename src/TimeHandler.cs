@@ -17,8 +17,8 @@ public class TimeHandler : MonoBehaviour {
 
 	public UpperDiamants[] timers;
 
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization; before SettLevel's Restart when the game wakes for a level
+	void Awake () {
 		Showing = false;
 	}
 

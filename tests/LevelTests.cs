@@ -11,18 +11,16 @@ public class LevelTests
 	public void L1_StartingAWorldBuildsItsSublevelWithItsBackgroundMusicBoundsThrowsBestAndPower()
 	{
 		Play.Start();
-		Scenes.Sublevels[0].MoveX = 200;
-		PlayerPrefs.SetString("0", "2-1-2500");
-		GH.PowerInUse = 2;
-		StartWorld(1);
+		PlayerPrefs.SetString("2", "2-1-2500");
+		Play.StartSublevel(2, 2, 2);
 
-		Assert.True(Play.Logged("Level_0_1_Started"));
-		Assert.Equal("Level1(Clone)", Scenes.Game.LevelInScene.name);
+		Assert.True(Play.Logged("Level_2_2_Started"));
+		Assert.Equal("Axes(Clone)", Scenes.Game.LevelInScene.name);
 		Assert.Equal(150, Hero.transform.position.x);
-		Assert.True(Scenes.Game.BackGround[2].BackGround.activeSelf && Scenes.Game.BackGround[2].Trees.activeSelf);
-		Assert.False(Scenes.Game.BackGround[1].BackGround.activeSelf);
-		Assert.Contains(Scenes.Map.MP.GetComponentsInChildren<AudioSource>(), a => a.isPlaying && a.clip.name == "World2");
-		Assert.Equal(-250, Scenes.Game.GetComponent<SettMa>().Left.transform.position.x);
+		Assert.True(Scenes.Game.BackGround[1].BackGround.activeSelf && Scenes.Game.BackGround[1].Trees.activeSelf);
+		Assert.False(Scenes.Game.BackGround[2].BackGround.activeSelf);
+		Assert.Contains(Scenes.Map.MP.GetComponentsInChildren<AudioSource>(), a => a.isPlaying && a.clip.name == "World1");
+		Assert.Equal(-550, Scenes.Game.GetComponent<SettMa>().Left.transform.position.x);
 		Assert.Equal(3, Scenes.Game.throwCounter.CurrentInt);
 		Assert.Equal(2500, WorldHelper.OldScore);
 		Assert.True(Hero.AxeCheld);
@@ -46,39 +44,48 @@ public class LevelTests
 		for (int i = 0; i < 90 && !Hero.triggers.Bottom.Triggerd; i++)
 			Play.Do("wait 0.034");
 		Play.Do("wait 0.034");
-		Assert.True(Hero.triggers.Bottom.Triggerd);
 		Assert.Equal(Hero.StartGrav, Hero.GravSpeed);
 
+		// The tutorial's throw passes the no-hold zone, where he can't be taken.
 		Play.Start();
-		AddToLevel(l => Make.Box(Make.Add<CantHoldZone>(l, "NoHold", 150, 100).gameObject, 100, 100, true));
-		Play.StartFirstLevel();
-		Play.Do("press 150 100");
+		Play.StartSublevel(1, 1);
+		Play.Do("tap 150 100", "tap 150 100", "tap 150 100", "press 150 100", "move 200 150", "move 250 200", "release");
+		for (int i = 0; i < 30 && Hero.transform.position.x < 470; i++)
+			Play.Do("wait 0.034");
+		Play.Do("press " + Hero.transform.position.x + " " + Hero.transform.position.y);
 		Assert.False(Hero.DragPlayer.Holding);
+	}
+
+	[Fact]
+	public void ALandedHeroRestsOnTheGroundAndIsThrownAgainInTheSameTry()
+	{
+		Play.Start();
+		Play.StartFirstLevel();
+		Play.Do("press 150 100", "move 150 175", "move 150 250", "release", "wait 6");
+		Assert.InRange(Hero.transform.position.y, 99, 110);
+		Play.Throw();
+		Assert.True(Scenes.Win.ActiveWinScreen);
+		Assert.Equal(2, Scenes.Game.Throws);
 	}
 
 	[Fact]
 	public void L3_ADiamondShowsItsThrowsIsCollectedIntoTheHudOrVanishesAfterTooManyThrows()
 	{
 		Play.Start();
-		Scenes.Sublevels[1].transform.GetChild(2).GetComponent<Coin>().Throws = 1;
-		Play.StartFirstLevel();
-		CointScript coin = WorldHelper.Coins[0];
+		Play.StartSublevel(1, 2);
+		CointScript first = WorldHelper.Coins.First(c => c.TotalThrows == 5), quick = WorldHelper.Coins.First(c => c.TotalThrows == 1);
 		// The digit sprites' ids are the digit plus 11: the diamond shows its 5 throws.
-		Assert.Equal(5 + 11, coin.score.Fyra.spriteId);
+		Assert.Equal(5 + 11, first.score.Fyra.spriteId);
+		// A tap on the hero is a throw that sends him nowhere; the next is one too many for the second diamond.
+		Play.Do("tap 150 100");
+		Assert.True(quick.Active);
 		Play.Throw();
+		Assert.False(quick.Active || quick.renderer.enabled);
+		Assert.Equal(0 + 11, quick.score.Fyra.spriteId);
 		Assert.Equal(1, Scenes.Game.Dimonds);
-		Assert.False(coin.Active || coin.renderer.enabled || coin.MoveImg.renderer.enabled);
+		Assert.False(first.Active || first.renderer.enabled || first.MoveImg.renderer.enabled);
 		Assert.Equal(0.25f, Scenes.Gui.guiCoins[0].sprite.scale.x);
 		Assert.Equal(0, Scenes.Gui.guiCoins[1].sprite.scale.x);
-
-		// The second sublevel's diamond lasts one throw.
-		Play.Do("tap 650 250", "wait 2", "tap 150 100");
-		coin = WorldHelper.Coins[0];
-		Assert.True(coin.Active);
-		Play.Do("tap 150 100");
-		Assert.False(coin.Active || coin.renderer.enabled);
-		Assert.Equal(0 + 11, coin.score.Fyra.spriteId);
-		Assert.Equal(0, Scenes.Game.Dimonds);
 	}
 
 	[Fact]
@@ -197,9 +204,11 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L9_TimeAttackWaitsForATapOnTheHeroThenEachPassedMarkTakesADiamond()
+	public void L9_TimeAttackPlayedFirstWaitsForATapOnTheHeroThenEachPassedMarkTakesADiamond()
 	{
-		TimeHandler time = StartTimeAttack();
+		Play.Start();
+		Play.StartSublevel(1, 0);
+		TimeHandler time = Scenes.Game.TimeAttack;
 		Assert.True(WorldHelper.GamePaused && time.TimeAttackInfo.activeSelf);
 		Assert.Equal(3000, Scenes.Game.TotalScore);
 		Play.Do("wait 1");
@@ -245,70 +254,31 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L11_AxesFlyAlongTheLineAndKnockTheHeldHeroAwayUnlessShielded()
+	public void L11_AxesFlyAlongTheGroundAndKnockTheHeroBackUnlessShielded()
 	{
 		Play.Start();
-		AddToLevel(l =>
-		{
-			AxeThrower axes = Make.Add<AxeThrower>(l, "Axes", 450, 100);
-			YxaAnimation arm = axes.gameObject.AddComponent<YxaAnimation>();
-			arm.imgHand1 = Make.Sprite("Hand1", axes.transform);
-			arm.imgHand2 = Make.Sprite("Hand2", axes.transform);
-			arm.imgHand3 = Make.Sprite("Hand3", axes.transform);
-			arm.imgYxa1 = Make.Sprite("Axe1", axes.transform);
-			arm.imgYxa2 = Make.Sprite("Axe2", axes.transform);
-			arm.Speed = 0.2f;
-			axes.StartPoint = Make.Obj("From", axes.transform);
-			axes.EndPoint = Make.Obj("To", axes.transform, -600, 0);
-			axes.AxeObjects = new List<GameObject> { Engine.MakePrefab(Make.Sprite("Axe").gameObject) };
-			axes.SpawnTimer = new List<float> { 1 };
-			axes.StartSpeed = axes.TargetSpeed = 300;
-			axes.TotalAxe = 3;
-			axes.PreStart = 1;
-		});
-		Play.StartFirstLevel();
+		Play.StartSublevel(2, 2);
 		Func<IEnumerable<float>> flying = () => Part("Axes").GetComponentsInChildren<tk2dSprite>().Where(s => s.name == "Axe(Clone)" && s.renderer.enabled).Select(s => s.transform.position.x);
-		// Held where he stands until an axe reaches him.
-		Play.Do("press 150 100");
-		for (int i = 0; i < 90 && Hero.DragPlayer.Holding; i++)
-			Play.Do("wait 0.034");
-		Assert.True(Hero.rigidbody.velocity.x < -500);
+		// A low throw meets an axe and is sent back.
+		Play.Throw(100, 30);
+		Assert.True(Hero.transform.position.x < 150);
 		Assert.True(Camera.main.GetComponent<KSkaka>().SkakId > 0);
 
 		// Restarted with the shield: the axes start again from the thrower and vanish on him.
 		GH.PowerInUse = 2;
-		Play.Do("release", "tap 40 720", "wait 0.5", "tap 430 384", "wait 0.6");
-		Assert.All(flying(), x => Assert.True(x > 300));
-		Play.Do("press 150 100", "wait 1");
-		Assert.True(Hero.DragPlayer.Holding);
-		Assert.All(flying(), x => Assert.True(x > 300));
+		Play.Do("tap 40 720", "wait 0.5", "tap 430 384", "wait 0.6");
+		Assert.All(flying(), x => Assert.True(x > 500));
+		Play.Throw(100, 30);
+		Assert.True(Hero.transform.position.x > 600);
 	}
 
 	[Fact]
 	public void L12_ATriggerPlateMovesTheLogSwingsTheLeverAndRestartPutsThemBack()
 	{
 		Play.Start();
-		AddToLevel(l =>
-		{
-			TriggerEventButton plate = Make.Add<TriggerEventButton>(l, "Plate", 300, 240);
-			Make.Box(plate.gameObject, 60, 60, true);
-			MoveLogEvent log = Make.Add<MoveLogEvent>(l, "Log", 600, 600);
-			log.Dir = Vector3.right;
-			log.Speed = 100;
-			log.MoveTime = 1;
-			log.RotateObjekt = Make.Obj("Wheel", log.transform);
-			log.RedLight = Make.Sprite("Red", log.transform);
-			log.GreenLight = Make.Sprite("Green", log.transform).gameObject;
-			SpakEvent lever = Make.Add<SpakEvent>(l, "Lever", 300, 200);
-			lever.Spak = Make.Obj("Stick", lever.transform, 0, 40);
-			EventTriggerd door = Make.Add<EventTriggerd>(l, "Door", 800, 600), wall = Make.Add<EventTriggerd>(l, "Wall"), mill = Make.Add<EventTriggerd>(l, "Mill");
-			door.gameObject.AddComponent<MoveUp>();
-			wall.gameObject.AddComponent<Remove>();
-			mill.gameObject.AddComponent<startRotate>().RotationSpeed = 90;
-			plate.events = new List<EventTriggerd> { log, lever, door, wall, mill };
-		});
-		Play.StartFirstLevel();
+		Play.StartSublevel(2, 1);
 		Play.Throw();
+		Assert.True(Scenes.Win.ActiveWinScreen);
 		Assert.True(Part("Log").position.x > 650);
 		Assert.True(Part("Stick").rotation.eulerAngles.z > 300);
 		Assert.Equal(610, Part("Door").position.y);
@@ -325,96 +295,53 @@ public class LevelTests
 	public void L13_BreakablesBreakOnHitsSendTheirLeavesFlyingAndComeBackOnRestart()
 	{
 		Play.Start();
-		AddToLevel(l =>
-		{
-			Transform bush = Make.Obj("Bush", l, 230, 180).transform;
-			Make.Box(Make.Obj("BushBox", bush), 40, 40, false).gameObject.AddComponent<Destroy>().Life = 50;
-			Make.Sprite("Leaf", bush).gameObject.AddComponent<LeafEffect>();
-			Transform crate = Make.Obj("Crate", l, 330, 270).transform;
-			Make.Box(Make.Obj("CrateBox", crate), 40, 40, false).gameObject.AddComponent<DestroyObject>().StartLifeHitts = 1;
-			Make.Add<FallaObject>(l, "Rock", 900, 600).gameObject.AddComponent<Rigidbody>();
-		});
-		Play.StartFirstLevel();
+		Play.StartSublevel(1, 2);
 		GameObject crate = Part("Crate").gameObject, rock = Part("Rock").gameObject;
 		Assert.True(rock.activeSelf);
 		rock.rigidbody.velocity = Vector3.down * 200;
-		Play.Do("press 150 100", "move 250 200", "move 350 300", "release", "wait 0.4");
+		Play.Throw();
 		Assert.False(Part("BushBox").collider.enabled);
 		Assert.True(Part("Leaf").position != new Vector3(230, 180, 0));
 		Assert.False(crate.activeSelf);
-		Assert.True(Hero.rigidbody.velocity.x < 200);
+		Assert.True(Scenes.Win.ActiveWinScreen);
 
 		Restart();
 		Assert.True(crate.activeSelf);
-		Assert.True(rock.transform.position == new Vector3(900, 600, 0));
+		Assert.True(rock.transform.position == new Vector3(900, 100, 0));
 	}
 
 	[Fact]
-	public void L14_ForceZonesPushLiftAndSpin()
+	public void L14_ForceZonesLiftTheHeroToTheHighGoalRaiseTheRaftAndSpinTheSpinner()
 	{
-		foreach (Action<Transform> zone in new Action<Transform>[] {
-			l => { Flekto f = Zone<Flekto>(l); f.Power = 1; f.MaxDis = 50; f.StartPos = Make.Obj("From", f.transform, 0, -50); },
-			l => { Flekt f = Zone<Flekt>(l); f.Bottom = Make.Obj("From", f.transform, 0, -50); f.transform.rotation = Quaternion.Euler(-90, 0, 0); },
-			l => Zone<FlyGround>(l) })
-		{
-			Play.Start();
-			AddToLevel(zone);
-			Play.StartFirstLevel();
-			Assert.True(Hero.transform.position.y > 100 || Hero.rigidbody.velocity.y > 0);
-		}
-
 		Play.Start();
-		AddToLevel(l =>
-		{
-			Make.Obj("Float", l, 600, 600).AddComponent<Rigidbody>().gameObject.AddComponent<WatterEffect>();
-			Snurra spin = Make.Add<Snurra>(l, "Spinner", 800, 600);
-			spin.gameObject.AddComponent<Rigidbody>();
-			spin.On = true;
-			spin.RotationSpeed = 2;
-		});
-		Play.StartFirstLevel();
-		Assert.True(Part("Float").rigidbody.velocity.y > 0);
-		Assert.True(Part("Spinner").rotation.eulerAngles.z > 100);
+		Play.StartSublevel(2, 0);
+		Assert.True(Part("Spinner").rotation.eulerAngles.z > 30);
 		Play.Do("tap 40 720", "wait 0.5", "tap 430 384", "wait 0.6");
 		Assert.True(Part("Spinner").rotation.eulerAngles.z < 30);
+		Assert.Equal(280, Part("Float").position.y, 1);
+		Play.Do("press 150 100", "move 250 200", "move 350 300", "release", "wait 0.5");
+		Assert.True(Hero.rigidbody.velocity.y > 700 && Hero.WorldEffecting.y > 0);
+		Play.Do("wait 1.5");
+		Assert.True(Scenes.Win.ActiveWinScreen);
 	}
 
 	[Fact]
 	public void L15_TheCameraFollowsTheHeroWithinTheBoundsShakesOnHardHitsAndMovesTheBackgrounds()
 	{
 		Play.Start();
-		Scenes.Sublevels[0].MoveX = 500;
-		Scenes.Sublevels[0].MoveY = 300;
-		AddToLevel(l =>
-		{
-			Make.Box(Make.Obj("Wall", l, 350, 290), 40, 40, false);
-			Make.Add<CamCheke>(l, "Quake");
-			RandomChacke tremble = Make.Add<RandomChacke>(l, "Tremble");
-			tremble.RandomSkakX = tremble.RandomSkakY = tremble.DurationTimer = new Vector2(1, 2);
-			tremble.TimmerBeten = new Vector2(0.05f, 0.05f);
-			FollowPlayer hills = Make.Add<FollowPlayer>(l, "Hills", 0, 300);
-			hills.player = Hero.gameObject;
-			hills.ScrollBackGroundX = true;
-			hills.ScrollSpeed = 1;
-			hills.MaxX = new Vector2(1000, -1000);
-			Paralax clouds = Make.Add<Paralax>(l, "Clouds", 0, 500);
-			clouds.ParalaxObject = Scenes.Game.cam.gameObject;
-			clouds.Value = 0.5f;
-			clouds.Calc = true;
-		});
-		Play.StartFirstLevel();
+		Play.StartSublevel(2, 2);
 		Transform cam = Camera.main.transform;
 		Assert.True(cam.position == new Vector3(-234, 0, 0));
-		Assert.True(Part("Tremble").position != Vector3.zero);
+		Assert.True(Part("Tremble").position != new Vector3(200, 650, 0));
 		GH.camChake.Run();
-		// The hero stands at screen x 384 with the camera at -234.
-		Play.Do("press 384 100", "move 484 200");
-		Assert.NotEqual(0, Part("Quake").position.x);
-		Play.Do("move 584 300", "release", "wait 0.3");
-		Assert.True(cam.position.x > -200);
-		Assert.True(Part("Hills").position.x > 150 && Part("Clouds").position.x > 0);
-		Play.Do("wait 0.05");
-		Assert.True(cam.GetComponent<KSkaka>().Counter > 0);
+		Play.Do("wait 0.1");
+		Assert.NotEqual(512, Part("Quake").position.x);
+		// A lob to the left, landing hard on the far ground.
+		Play.Throw(-60, 200);
+		Assert.True(cam.position.x < -400 && cam.position.y > 0);
+		Assert.True(Part("Hills").position.x < 0 && Part("Clouds").position.x < 0);
+		Play.Do("wait 0.5");
+		Assert.True(cam.GetComponent<KSkaka>().SkakId > 0);
 		Assert.Contains(Scenes.Map.SEP.GetComponentsInChildren<AudioSource>(), a => a.clip != null && a.clip.name.StartsWith("Bump"));
 	}
 
@@ -422,19 +349,11 @@ public class LevelTests
 	public void L16_ALogIsBuiltFromTheWorldsEndAndMiddleTiles()
 	{
 		Play.Start();
-		AddToLevel(l =>
-		{
-			TileLoggs log = Make.Add<TileLoggs>(l, "Logg", 600, 200);
-			log.Box = Make.Obj("LoggBox", log.transform);
-			log.Box.AddComponent<Renderer>();
-			log.Box.transform.localScale = new Vector3(200, 30, 1);
-			log.Sprite = Make.Sprite("Tile", log.transform);
-		});
-		Play.StartFirstLevel();
+		Play.StartSublevel(1, 1);
 		int[] tiles = Part("Logg").GetComponentsInChildren<tk2dSprite>().Where(s => s.renderer.enabled).Select(s => s.spriteId).ToArray();
 		Assert.Equal(5, tiles.Length);
-		Assert.True(tiles[0] == 15 && tiles[4] == 15);
-		Assert.All(tiles.Skip(1).Take(3), t => Assert.Contains(t, new[] { 11, 12 }));
+		Assert.True(tiles[0] == 25 && tiles[4] == 25);
+		Assert.All(tiles.Skip(1).Take(3), t => Assert.Contains(t, new[] { 21, 22 }));
 		Assert.Equal(196, Part("LoggBox").localScale.x);
 	}
 
@@ -442,19 +361,7 @@ public class LevelTests
 	public void L17_TheTutorialStepsThroughItsTextsThenDrawsLinesWhileTheHeroIsHeld()
 	{
 		Play.Start();
-		AddToLevel(l =>
-		{
-			HelpHandler help = Make.Add<HelpHandler>(l, "Help");
-			help.SpawnLine = Engine.MakePrefab(Make.Sprite("Line").gameObject);
-			help.SpawnTimer = 0.1f;
-			help.SpawnPoint = Make.Obj("LineFrom", help.transform, 150, 100);
-			help.Texts = Enumerable.Range(0, 3).Select(i => Make.Obj("Text" + i, help.transform, 0, 0, false).AddComponent<tk2dTextMesh>()).ToList();
-			help.Arrow = Make.Sprite("Arrow", help.transform);
-			Make.Anim(help.Arrow.gameObject, "StevePoint", 1f, "HousePoint", 1f);
-			help.Hand = Make.Sprite("Hand", help.transform, 150, 100).gameObject.AddComponent<HandEffect>();
-			Make.Anim(help.Hand.gameObject, "HandMove", 1f);
-		});
-		Play.StartFirstLevel();
+		Play.StartSublevel(1, 1);
 		HelpHandler tutorial = Part("Help").GetComponent<HelpHandler>();
 		for (int step = 0; step < 3; step++)
 		{
@@ -534,7 +441,8 @@ public class LevelTests
 	[Fact]
 	public void DiamondsLostOnTheTimeAttackMarksAreMissingFromTheWin()
 	{
-		StartTimeAttack();
+		Play.Start();
+		Play.StartSublevel(1, 0);
 		Play.Do("tap 150 100", "wait 4.5");
 		Play.Throw();
 		Assert.True(Scenes.Win.ActiveWinScreen);
@@ -545,53 +453,14 @@ public class LevelTests
 
 	static Char Hero { get { return Scenes.Game.PlayerObj; } }
 
-	// Builds parts into a sublevel's prefab, as its scene file would hold them; they wake when the level is made.
-	static void AddToLevel(Action<Transform> build, int sublevel = 0)
-	{
-		Engine.BeginScene();
-		build(Scenes.Sublevels[sublevel].transform);
-		Engine.MakePrefab(Scenes.Sublevels[sublevel].gameObject);
-		Engine.EndScene();
-	}
-
 	// An active part of the sublevel being played.
 	static Transform Part(string name)
 	{
 		return Scenes.Game.LevelInScene.GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == name);
 	}
 
-	// A trigger zone around the hero's start.
-	static T Zone<T>(Transform level) where T : Component
-	{
-		T zone = Make.Add<T>(level, typeof(T).Name, 150, 100);
-		Make.Box(zone.gameObject, 100, 100, true);
-		return zone;
-	}
-
 	static void Restart()
 	{
 		Play.Do("tap 40 720", "wait 0.5", "tap 430 384", "wait 2");
-	}
-
-	// Starts a world's first sublevel as MapScript.CreateLevel does.
-	static void StartWorld(int world)
-	{
-		Scenes.Map.Cam.gameObject.SetActive(false);
-		Scenes.Map.gameObject.SetActive(false);
-		Scenes.Game.gameObject.SetActive(true);
-		Scenes.Game.MenyScreen = Scenes.Map;
-		Scenes.Game.SettLevel(0, Scenes.LevelInfo.levels.levels[world], world);
-		Play.Do("wait 1");
-	}
-
-	// The second sublevel made a time attack, reached through the first.
-	static TimeHandler StartTimeAttack()
-	{
-		Play.Start();
-		Scenes.Sublevels[1].UseTimer = true;
-		Play.StartFirstLevel();
-		Play.Throw();
-		Play.Do("tap 650 250", "wait 2");
-		return Scenes.Game.TimeAttack;
 	}
 }

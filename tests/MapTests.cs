@@ -21,7 +21,7 @@ public class MapTests
 		WinFirstWorld();
 		Play.Do("tap 512 384", "wait 6", "key Space", "wait 6");
 		Assert.True(Vector2.Distance(Scenes.Map.LevelButtons[2].transform.position, Scenes.Map.SteveImg.transform.position) < 1);
-		Reopen();
+		Play.Reopen();
 		MapLevelButtonInfo[] pins = Scenes.Map.LevelButtons;
 		Assert.Equal(new[] { 30, 29 }, new[] { pins[0].sprite.spriteId, pins[1].sprite.spriteId });
 		Assert.False(pins[2].gameObject.activeSelf);
@@ -30,7 +30,7 @@ public class MapTests
 		Assert.True(Scenes.LevelInfo.Showing);
 		Assert.Equal("2500", Scenes.LevelInfo.ScoreNeed.text);
 		Play.Do("key C");
-		Reopen();
+		Play.Reopen();
 		Assert.False(Scenes.Map.LevelButtons[1].gameObject.activeSelf);
 	}
 
@@ -39,16 +39,16 @@ public class MapTests
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("CurrentLevel", 1);
-		PlayerPrefs.SetInt("EarnDaimonds", 30);
+		PlayerPrefs.SetInt("EarnDaimonds", 2);
 		PlayerPrefs.SetInt("BestScoreL1", 6000);
 		PlayerPrefs.SetInt("BestScoreL1 1", 3000);
-		Reopen();
+		Play.Reopen();
 		MapLevelinfo info = Scenes.LevelInfo;
 		Play.Do("tap 600 420", "wait 0.5");
-		Assert.Equal(new[] { "2", "6000", "2", "0" }, info.texts.Select(t => t.text));
+		Assert.Equal(new[] { "3", "6000", "2", "0" }, info.texts.Select(t => t.text));
 		Assert.Equal("2500", info.ScoreNeed.text);
 		Assert.True(info.LockedObject.activeSelf);
-		Assert.Equal(30, info.diamanter.CurrentInt);
+		Assert.Equal(2, info.diamanter.CurrentInt);
 		Play.Do("tap 290 250");
 		Assert.Equal("3000", info.texts[3].text);
 		Play.Do("tap 170 90", "wait 2");
@@ -70,7 +70,7 @@ public class MapTests
 		PlayerPrefs.SetInt("CurrentLevel", 2);
 		PlayerPrefs.SetInt("PPowerUnlocked 1", 1);
 		PlayerPrefs.SetInt("PPower 1", 1);
-		Reopen();
+		Play.Reopen();
 		UseCokieBeforeLevel choice = Scenes.PowerChoice;
 		Play.Do("tap 400 300", "wait 0.5", "tap 170 90", "wait 0.5");
 		Assert.Equal(new[] { false, true, false, false }, choice.kakors.Select(k => k.gameObject.activeSelf));
@@ -109,7 +109,7 @@ public class MapTests
 		PlayerPrefs.SetInt("CurrentPlayedLevel", 0);
 		PlayerPrefs.SetInt("CurrentLevelMap", 1);
 		PlayerPrefs.SetInt("PowerUpInUsage", 1);
-		Reopen();
+		Play.Reopen();
 		ContinueLevelObj cont = Scenes.Map.ContinueLevel;
 		Assert.True(cont.Obj.activeSelf);
 		Play.Do("tap 600 384");
@@ -177,13 +177,13 @@ public class MapTests
 		PlayerPrefs.SetInt("CurrentLevel", 2);
 		PlayerPrefs.SetInt("PPowerUnlocked 1", 1);
 		PlayerPrefs.SetInt("PPower 1", 1);
-		Reopen();
+		Play.Reopen();
 		Play.Do("tap 800 300", "wait 0.5", "tap 170 90", "wait 0.5", "tap 450 300", "wait 3");
-		Play.WinWorld();
+		Play.WinWorld(3);
 		Assert.True(Scenes.Map.gameObject.activeSelf && Scenes.Map.Cam.gameObject.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel", 0));
 		Play.Do("tap 512 384", "wait 6");
-		Reopen();
+		Play.Reopen();
 		Assert.Equal((Vector2)Scenes.Map.LevelButtons[2].transform.position, (Vector2)Scenes.Map.SteveImg.transform.position);
 		Assert.Empty(Engine.Errors);
 	}
@@ -218,7 +218,7 @@ public class MapTests
 		Assert.Equal("+500", score.showDaimonds.textmesh.text);
 		Assert.Equal(new[] { 11, 19, 15, 11 }, score.DiamantNr.sprite.Select(s => s.spriteId));
 		Assert.Equal("no", PlayerPrefs.GetString("AdState", ""));
-		Reopen();
+		Play.Reopen();
 		Assert.Equal(480, GH.centerScore.diamanter);
 		Assert.Equal(new[] { 5, 500, -25 }, new[] { "EarnDaimonds", "ShopDaimonds", "CostDaimonds" }.Select(k => PlayerPrefs.GetInt(k, 0)));
 	}
@@ -229,8 +229,8 @@ public class MapTests
 		Play.Start();
 		PlayerPrefs.SetInt("IntroFace", 2);
 		PlayerPrefs.SetInt("PPowerUnlocked 1", 1);
-		PlayerPrefs.SetInt("EarnDaimonds", 22);
-		Reopen();
+		PlayerPrefs.SetInt("EarnDaimonds", 9);
+		Play.Reopen();
 		PowerUpMeny shop = Scenes.PowerShop;
 		Play.Do("tap 950 700", "tap 320 450");
 		Assert.Equal(new[] { false, true, false, false, true }, shop.InfoScreenData.Select(s => s.gameObject.activeSelf));
@@ -240,12 +240,12 @@ public class MapTests
 		Play.Do("tap 320 330");
 		Assert.Equal(1, PlayerPrefs.GetInt("PPower 1", 0));
 		Assert.Equal(1, shop.InfoScreenData[1].TotalNumbers.CurrentInt);
-		Assert.Equal(7, GH.centerScore.diamanter);
-		Play.Do("tap 320 330");
-		Assert.True(shop.lowDaimondSignt.gameObject.activeSelf);
+		Assert.Equal(5, GH.centerScore.diamanter);
 		Play.Do("key S", "tap 830 330");
 		Assert.Equal(10, GH.centerScore.Harts);
-		Assert.Equal(2, GH.centerScore.diamanter);
+		Assert.Equal(0, GH.centerScore.diamanter);
+		Play.Do("tap 320 330");
+		Assert.True(shop.lowDaimondSignt.gameObject.activeSelf);
 		Play.Do("tap 960 700");
 		Assert.False(shop.gameObject.activeSelf);
 		Assert.True(Scenes.Map.enabled && shop.mapMovment.enabled);
@@ -257,7 +257,7 @@ public class MapTests
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("IntroFace", 2);
-		Reopen();
+		Play.Reopen();
 		Play.Do("tap 950 700", "tap 960 60", "tap 400 300", "wait 0.5");
 		Assert.True(Scenes.LevelInfo.Showing);
 	}
@@ -320,8 +320,7 @@ public class MapTests
 		WinFirstWorld();
 		Assert.Equal(1, PlayerPrefs.GetInt("IntroFace", 0));
 		Assert.True(GH.DHM.ManaHelp.activeSelf);
-		PlayerPrefs.SetInt("Locked 1", 1);
-		Play.Do("tap 512 384", "wait 6", "tap 600 420", "wait 0.5", "tap 170 90", "wait 0.5", "tap 450 250", "wait 3");
+		Play.Do("tap 512 384", "wait 6", "tap 400 300", "wait 0.5", "tap 170 90", "wait 0.5", "tap 450 250", "wait 3");
 		Play.WinWorld();
 		Assert.Equal(2, PlayerPrefs.GetInt("IntroFace", 0));
 		Assert.False(GH.DHM.ManaHelp.activeSelf);
@@ -332,7 +331,7 @@ public class MapTests
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("IntroFace", 2);
-		Reopen();
+		Play.Reopen();
 		Transform cam = Scenes.Map.Cam.transform;
 		GameObject arrow = GameObject.Find("EdgeArrow").GetComponent<MapSteveOutside>().Arrow;
 		Play.Do("press 900 400", "move 600 400", "move 300 400", "wait 1", "release", "wait 1");
@@ -361,7 +360,7 @@ public class MapTests
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("CurrentLevel", 1);
-		Reopen();
+		Play.Reopen();
 		Play.Do("press 400 300", "move 600 420", "release", "wait 0.5");
 		Assert.False(Scenes.LevelInfo.Showing);
 	}
@@ -371,13 +370,13 @@ public class MapTests
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("CurrentLevel", 1);
-		PlayerPrefs.SetInt("EarnDaimonds", 29);
-		Reopen();
+		PlayerPrefs.SetInt("EarnDaimonds", 1);
+		Play.Reopen();
 		Play.Do("tap 600 420", "wait 0.5", "tap 170 90");
 		Assert.True(Scenes.LevelInfo.LowDaimondSign.gameObject.activeSelf);
 		Play.Do("wait 2");
 		Assert.True(Scenes.LevelInfo.LockedObject.activeSelf);
-		Assert.Equal(29, GH.centerScore.diamanter);
+		Assert.Equal(1, GH.centerScore.diamanter);
 		Assert.Equal(0, PlayerPrefs.GetInt("Locked 1", 0));
 	}
 
@@ -388,22 +387,12 @@ public class MapTests
 		PlayerPrefs.SetInt("ScoreHarts", 5);
 		PlayerPrefs.SetString("GetMinute", ((DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMinutes - 3.5).ToString());
 		PlayerPrefs.SetFloat("MinutesLeft", 0.25f);
-		Reopen();
+		Play.Reopen();
 		Assert.Equal(8, GH.centerScore.Harts);
 		Assert.InRange(PlayerPrefs.GetFloat("MinutesLeft", 0), 0.75f, 0.8f);
 		Assert.Equal(8, GameObject.Find("HeartCount").GetComponent<HartCalc>().currentCounter.CurrentInt);
 		Play.Do("wait 15");
 		Assert.Equal(9, GH.centerScore.Harts);
 		Assert.Equal(9, GameObject.Find("Hearts").GetComponent<HartLine>().Harts.Count(h => h.Active));
-	}
-
-	// Closes the game (its saves written) and starts it again on the same saves.
-	static void Reopen()
-	{
-		PlayerPrefs.Save();
-		string saves = Application.persistentDataPath;
-		Play.Start();
-		Program.Start(saves, 1);
-		Play.Do("wait 1");
 	}
 }

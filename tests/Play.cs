@@ -38,20 +38,41 @@ public static class Play
 		Do("tap 400 300", "wait 0.5", "tap 170 90", "wait 3");
 	}
 
-	/// <summary>Takes hold of the hero where he stands and throws him up and to the right.</summary>
+	/// <summary>Closes the game (its saves written) and starts it again on the same saves.</summary>
+	public static void Reopen()
+	{
+		PlayerPrefs.Save();
+		string saves = Application.persistentDataPath;
+		Start();
+		Program.Start(saves, 1);
+		Do("wait 1");
+	}
+
+	/// <summary>Resumes a world at a sublevel, as the map's continue sign does for a saved level.</summary>
+	public static void StartSublevel(int world, int sublevel, int power = -1)
+	{
+		PlayerPrefs.SetInt("CurrentPlayedLevel", world);
+		PlayerPrefs.SetInt("CurrentLevelMap", sublevel);
+		PlayerPrefs.SetInt("PowerUpInUsage", power);
+		Reopen();
+		Do("tap 450 384", "wait 3");
+	}
+
+	/// <summary>Takes hold of the hero where he stands on the screen and throws him up and to the right.</summary>
 	public static void Throw(float dx = 200, float dy = 200)
 	{
-		Vector3 at = Scenes.Game.PlayerObj.transform.position;
+		Vector3 at = Scenes.Game.PlayerObj.transform.position - Camera.main.transform.position;
 		Do("press " + at.x + " " + at.y, "move " + (at.x + dx / 2) + " " + (at.y + dy / 2), "move " + (at.x + dx) + " " + (at.y + dy), "release", "wait 2");
 	}
 
-	/// <summary>Wins both sublevels of the world in play and lets the game go back to the map.</summary>
-	public static void WinWorld()
+	/// <summary>Wins each sublevel of the world in play with one throw and lets the game go back to the map.</summary>
+	public static void WinWorld(int sublevels = 2)
 	{
-		Throw();
-		Do("tap 650 250", "wait 2");
-		Throw();
-		Do("tap 650 250", "wait 3");
+		for (int i = 0; i < sublevels; i++)
+		{
+			Throw();
+			Do("tap 650 250", "wait " + (i < sublevels - 1 ? 2 : 3));
+		}
 	}
 
 	public static bool Logged(string line) { return Engine.Log.Contains(line); }

@@ -113,7 +113,17 @@ public class SharedTests
 	public void P5_LevelListToolsLogDoublesOrderBySeedAndGatherChildren()
 	{
 		Play.Start();
-		Assert.True(Play.Logged("Level2  World3"));
+		Shared.Build(() =>
+		{
+			LevelInfo twice = Make.Add<LevelInfo>(null, "Twice");
+			LevelsList lists = Make.Add<LevelsList>(null, "Lists");
+			lists.levels = new[] { Make.Add<LevelList>(lists.transform, "A"), Make.Add<LevelList>(lists.transform, "B") };
+			foreach (LevelList list in lists.levels)
+				list.Levels = new List<LevelInfo> { twice };
+			return lists;
+		});
+		Play.Do("wait 0.1");
+		Assert.True(Play.Logged("Twice  B"));
 		string first = Shared.RandomLevels(1), second = Shared.RandomLevels(11);
 		Assert.Equal(first, second);
 		string[] lists = first.Split('|');
