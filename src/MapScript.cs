@@ -284,7 +284,7 @@ public class MapScript : MonoBehaviour {
                 LevelButtons[CurrentLevel].Active(true);
 
                 // Example: ScoreNeeded 500 and TotalScore 620 moves CurrentLevel from 3 to 4; a
-                // lower score keeps it at 3, and the value is saved either way.
+                // lower score, or the last pin, keeps it at 3, and the value is saved either way.
                 if (LevelButtons[StartedLevel].ScoreNeeded <= TotalScore && CurrentLevel < LevelButtons.Length - 1)
                 {
                     ++CurrentLevel;

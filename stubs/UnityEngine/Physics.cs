@@ -157,12 +157,13 @@ namespace UnityEngine
 			}
 			touching = now;
 
-			foreach (Collider a in Colliders())
+			IEnumerable<Collider> live = Colliders();
+			foreach (Collider a in live)
 			{
 				Rigidbody body = a.attachedRigidbody;
 				if (a.isTrigger || body == null || body.isKinematic)
 					continue;
-				foreach (Collider b in Colliders())
+				foreach (Collider b in live)
 				{
 					Rigidbody other = b.attachedRigidbody;
 					if (!b.isTrigger && (other == null || other.isKinematic))
