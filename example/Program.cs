@@ -1,6 +1,6 @@
-// The example host: does the engine's part for the game. It loads scene 0 as the player does,
-// builds each scene Application.LoadLevel asks for (Scenes.cs) and runs the frame loop at 30
-// frames a second on a 1024 x 768 screen, with input typed one command a line:
+// The example host: does the engine's part for the game. It loads scene 0 as the player does (or
+// the scene given by --scene N), builds each scene Application.LoadLevel asks for (Scenes.cs) and
+// runs the frame loop at 30 frames a second on a 1024 x 768 screen, with input typed one command a line:
 //   press X Y | move X Y | release | tap X Y | key NAME | type TEXT | wait SECONDS
 // Screen points are pixels from the bottom left. After each command it prints a status line.
 // PlayerPrefs are kept in the folder given by --save (default ./save).
@@ -16,8 +16,8 @@ public static class Program
 
 	public static void Main(string[] args)
 	{
-		int at = Array.IndexOf(args, "--save");
-		Start(at >= 0 && at + 1 < args.Length ? args[at + 1] : "save");
+		int at = Array.IndexOf(args, "--save"), scene = Array.IndexOf(args, "--scene");
+		Start(at >= 0 && at + 1 < args.Length ? args[at + 1] : "save", scene >= 0 && scene + 1 < args.Length ? int.Parse(args[scene + 1]) : 0);
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -76,9 +76,14 @@ public static class Program
 		}
 	}
 
-	/// <summary>The scene, hearts, diamonds, map level, sublevel, throws, score and the screens that are up.</summary>
+	/// <summary>The scene, hearts, diamonds, map level, sublevel, throws, score and the screens that are up
+	/// (scene 3: the menu's part or the game, scene 4: the ball's position).</summary>
 	public static string Status()
 	{
+		if (Application.loadedLevel == 3 && Scenes.StartMenu)
+			return MenuStatus();
+		if (Application.loadedLevel == 4 && Scenes.Ball)
+			return "[scene 4 | ball " + (int)Scenes.Ball.transform.position.x + " " + (int)Scenes.Ball.transform.position.y + "]";
 		if (Application.loadedLevel != 1 || !Scenes.Map)
 			return "[scene " + Application.loadedLevel + "]";
 		LoadLevel game = Scenes.Game;
@@ -96,5 +101,16 @@ public static class Program
 		return "[scene 1 | " + (playing ? "game" : "map") + " | hearts " + GH.centerScore.Harts + " | diamonds " + GH.centerScore.diamanter +
 			" | map level " + PlayerPrefs.GetInt("CurrentLevel", 0) + " | sublevel " + game.LevelNr + " | throws " + game.Throws +
 			" | score " + game.TotalScore + " | up: " + (up.Count == 0 ? "-" : string.Join(", ", up)) + "]";
+	}
+
+	/// <summary>Scene 3: the start menu's part that is up, or the game's level, throws and score.</summary>
+	static string MenuStatus()
+	{
+		StartMeny menu = Scenes.StartMenu;
+		LoadLevel game = WorldHelper.LoadLevel;
+		if (menu.gameObject.activeSelf)
+			return "[scene 3 | menu: " + (menu.ExitMeny ? "exit prompt" : new[] { "start", "worlds", "level list", "settings", "secret levels" }[menu.State]) + "]";
+		return "[scene 3 | game | level " + game.LevelNr + " | throws " + game.Throws + " | score " + game.TotalScore +
+			(game.winScreen.ActiveWinScreen ? " | up: win screen" : "") + "]";
 	}
 }

@@ -1,7 +1,9 @@
 // The game's scenes, built in code from the game's own classes with the field values the scene
-// files would hold: 0 the splash, 1 the map with the game inside it, 2 the exit scene.
+// files would hold: 0 the splash, 1 the map with the game inside it, 2 the exit scene (and any
+// other number), 3 the older start menu with its own game, 4 the older playground.
 // Sprites, clips, sounds and texts are blank placeholders.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
@@ -20,6 +22,9 @@ public static class Scenes
 	public static GUIHandler Gui;
 	/// <summary>The two sublevels the worlds play.</summary>
 	public static List<LevelInfo> Sublevels;
+	// Scene 3's start menu and scene 4's ball.
+	public static StartMeny StartMenu;
+	public static Player Ball;
 
 	public static void Build(int level)
 	{
@@ -27,6 +32,10 @@ public static class Scenes
 			Make.Sprite("Logo", null, 512, 384).gameObject.AddComponent<FeadIn>();
 		else if (level == 1)
 			BuildMap();
+		else if (level == 3)
+			BuildStartMenu();
+		else if (level == 4)
+			BuildPlayground();
 		else
 			new GameObject("Exit").AddComponent<ExitGameScene>();
 	}
@@ -508,5 +517,177 @@ public static class Scenes
 		TriggerPoint t = Make.Add<TriggerPoint>(hero.transform, name, x, y);
 		Make.Box(t.gameObject, w, h, true);
 		return t;
+	}
+
+	// Scene 3: the older start menu, its worlds, level lists, settings and secret levels, and the game it starts.
+	static void BuildStartMenu()
+	{
+		GameObject managers = BuildManagers();
+		SoundEffectPlayer sfp = managers.GetComponent<SoundEffectPlayer>();
+		MusikPlayer mp = managers.GetComponent<MusikPlayer>();
+		CenterScore score = managers.GetComponent<CenterScore>();
+		score.DiamantNr = Make.Digits("Diamonds", managers.transform, 0, 0);
+
+		GameObject cam = Make.Obj("MenuCamera");
+		cam.AddComponent<Camera>();
+		cam.AddComponent<tk2dCamera>();
+		StartMeny menu = StartMenu = cam.AddComponent<StartMeny>();
+		Transform ui = cam.transform;
+		menu.musik = mp;
+		menu.effect = sfp;
+		menu.BigMeny = Make.Obj("BigMeny", ui);
+		Make.Anim(menu.BigMeny, "PickStoneLevel", 0.5f, "GotoHemligt", 0.5f, "GoToSettings", 0.5f);
+		menu.buttons = new List<Button>();
+		menu.ShowButtonsText = new List<TextGoIn>();
+		for (int i = 0; i < 3; i++)
+		{
+			Button b = Make.GuiButton("Button" + i, ui, 512, 450 - 100 * i, 200, 60);
+			TextGoIn text = b.Textimg.gameObject.AddComponent<TextGoIn>();
+			Make.Anim(text.gameObject, "TextIn", 0.3f);
+			text.CurrentScale = text.CurrentA = 1;
+			text.pk = b.Spriteimg.gameObject.AddComponent<PulseKnapp>();
+			menu.buttons.Add(b);
+			menu.ShowButtonsText.Add(text);
+		}
+		Button back = menu.exitbutton = Make.GuiButton("Back", ui, 60, 60, 80, 80);
+		menu.ExitButton = back.Spriteimg;
+		menu.ReturnButton = Make.Sprite("Return", ui, 60, 60);
+		Kfead fade = menu.feadObject = Make.Fade("Fade", ui);
+		ExitGame quit = menu.Quit = Make.Add<ExitGame>(ui, "ExitPrompt", 485, 1268);
+		quit.meny = menu;
+		quit.Yes = Make.GuiButton("Yes", quit.transform, -100, 0, 100, 60);
+		quit.No = Make.GuiButton("No", quit.transform, 100, 0, 100, 60);
+
+		// The worlds' stones: three on the first page, one on the second.
+		WorldSelection worlds = menu.world = Make.Add<WorldSelection>(ui, "Worlds");
+		Make.Anim(worlds.gameObject, "RemoveStones", 0.5f);
+		worlds.startMeny = menu;
+		worlds.BackButton = back;
+		worlds.AnimatorStuff = Make.Obj("Stones", worlds.transform);
+		Make.Anim(worlds.AnimatorStuff, "NewStones", 0.5f);
+		worlds.indikation = new List<tk2dSprite> { Make.Sprite("Page0", ui, 490, 100), Make.Sprite("Page1", ui, 530, 100) };
+		worlds.Next = Make.GuiButton("Next", ui, 950, 384, 80, 80);
+		worlds.Prev = Make.GuiButton("Prev", ui, 74, 384, 80, 80);
+		worlds.buttons = new List<SimpleButton>();
+		worlds.Stones = new List<CalcStoneScore>();
+		for (int i = 0; i < 4; i++)
+		{
+			ButtonInfo stone = Make.Sprite("World" + i, worlds.AnimatorStuff.transform, 212 + 300 * (i % 3), i < 3 ? 500 : 200).gameObject.AddComponent<ButtonInfo>();
+			stone.img = stone.GetComponent<tk2dSprite>();
+			stone.HittBox = Make.Obj("Box", stone.transform);
+			stone.HittBox.transform.localScale = new Vector3(150, 150, 1);
+			worlds.buttons.Add(new SimpleButton { button = stone });
+			worlds.Stones.Add(Stone(stone.transform, i));
+		}
+
+		// A world's nine levels.
+		PickLevel levels = menu.pickLevel = worlds.pickLevel = Make.Add<PickLevel>(ui, "Levels");
+		Make.Anim(levels.gameObject, "ShowLevels", 0.5f);
+		levels.startMeny = menu;
+		levels.feadin = fade;
+		levels.BackButton = back;
+		levels.levelbuttonInfo = Enumerable.Range(0, 9).Select(i => LevelButton(levels.transform, 312 + 200 * (i % 3), 600 - 150 * (i / 3))).ToList();
+		levels.WorldsScore = Enumerable.Range(0, 4).Select(i => Stone(Make.Obj("Title" + i, levels.transform, 512, 720).transform, i)).ToList();
+		levels.Worlds = levels.WorldsScore.Select(s => s.transform.parent.gameObject).ToList();
+
+		MenySettings settings = menu.settings = Make.Add<MenySettings>(ui, "Settings");
+		settings.StartMeny = menu;
+		settings.BackButton = back;
+		settings.SoundButton = Make.GuiButton("Sound", settings.transform, 512, 400, 200, 60);
+		settings.text = Make.Text("SoundText", settings.transform, 512, 400);
+
+		// The secret levels: the player's code, a code field and three locked levels.
+		Hemligt secret = menu.hemlig = Make.Add<Hemligt>(ui, "Secret");
+		secret.startMeny = menu;
+		secret.BackButton = back;
+		guiTextHandler code = secret.gameObject.AddComponent<guiTextHandler>();
+		code.enabled = false;
+		PickLevelSecrate secrets = secret.pickLevel = code.pickLevel = Make.Add<PickLevelSecrate>(secret.transform, "SecretLevels");
+		secrets.startMeny = menu;
+		secrets.feadin = fade;
+		secrets.BackButton = back;
+		secrets.Worlds = new List<GameObject>();
+		secrets.levelbuttonInfo = Enumerable.Range(0, 3).Select(i => LevelButton(secrets.transform, 312 + 200 * i, 300)).ToList();
+		code.Codes = new List<string> { "frog", "bear", "wolf" };
+		code.TextPos = Make.Obj("CodeField", secret.transform, 512, 500).transform;
+		code.TextPos.localScale = new Vector3(300, 50, 1);
+		code.text = Make.Text("Code", secret.transform, 512, 600).gameObject.AddComponent<CopyText>();
+		code.text.text = Make.Text("CodeShadow", secret.transform, 514, 598);
+		code.B = Make.GuiButton("Ok", secret.transform, 512, 420, 120, 60);
+		code.WrongCode = Make.Obj("WrongCode", secret.transform, 512, 384, false);
+
+		// The game prefab: the example's game over two worlds of nine levels and three secret ones.
+		LevelList all = Make.Add<LevelList>(null, "Levels");
+		BuildGame(sfp, mp, all);
+		LoadLevel game = menu.Game = Game;
+		all.transform.parent = game.transform;
+		List<LevelInfo> two = new List<LevelInfo> { Sublevel("Level1", 400, 325, 700, 420), Sublevel("Level2", 470, 370, 700, 420) };
+		all.Levels = Enumerable.Repeat(two, 9).SelectMany(l => l).ToList();
+		all.BackGroundUse = 1;
+		game.HemligaBanor = new List<LevelInfo> { two[0], two[1], two[0] };
+		game.helpShow = Make.Add<ShowHelp>(game.transform, "Help");
+		game.adMob = game.gameObject.AddComponent<AdMobPluginDemoScript>();
+		game.gameObject.SetActive(true);
+		Engine.MakePrefab(game.gameObject);
+	}
+
+	static CalcStoneScore Stone(Transform parent, int world)
+	{
+		CalcStoneScore s = Make.Add<CalcStoneScore>(parent, "Score");
+		s.WorldLevel = world;
+		s.First = Make.Sprite("Tens", s.transform);
+		s.Second = Make.Sprite("Ones", s.transform, 20, 0);
+		return s;
+	}
+
+	static LevelButtonInfo LevelButton(Transform parent, float x, float y)
+	{
+		Button b = Make.GuiButton("Level", parent, x, y, 100, 100);
+		LevelButtonInfo level = b.Spriteimg.gameObject.AddComponent<LevelButtonInfo>();
+		level.button = b;
+		level.LockedImg = Make.Obj("Lock", level.transform);
+		level.dimonds = Enumerable.Range(0, 3).Select(g => Make.Sprite("Gem" + g, level.transform, 30 * g - 30, -40)).ToList();
+		return level;
+	}
+
+	// Scene 4: the older playground, a ball to hold and fling, a danger zone, the scene fader and the music.
+	static void BuildPlayground()
+	{
+		GameObject cam = Make.Obj("Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.AddComponent<tk2dCamera>();
+		cam.AddComponent<Khelper>();
+		GameHelper helper = Make.Add<GameHelper>(null, "GameHelper");
+		helper.sprite = Engine.MakePrefab(Make.Sprite("Black").gameObject).GetComponent<tk2dSprite>();
+		helper.bubble = Engine.MakePrefab(Make.Sprite("Bubble").gameObject);
+		MusikHandler music = Make.Add<MusikHandler>(null, "Music");
+		music.gameObject.AddComponent<AudioSource>();
+		music.audioS = Make.Add<AudioSource>(music.transform, "Second");
+		music.Clips = Make.Clips("Song", 2);
+		music.levelSwitch = new List<int> { 4, 5 };
+		// GameHelper's scene: R reloads it, NextLevel(1) fades to scene 5, which the host builds as the exit scene.
+		GH.level = 4;
+
+		Player ball = Ball = Make.Add<Player>(null, "Ball", 300, 300);
+		ball.gameObject.AddComponent<Rigidbody>();
+		Make.Box(ball.gameObject, 40, 40, false);
+		ball.FollowMouseObject = Engine.MakePrefab(Make.Obj("Pointer"));
+		BounseEffect fx = Make.Add<BounseEffect>(null, "BallSounds");
+		fx.gameObject.AddComponent<AudioSource>();
+		fx.Floating = Make.Add<AudioSource>(fx.transform, "Floating");
+		fx.Catsh = Make.Add<AudioSource>(fx.transform, "Catch");
+		fx.Throw = Make.Add<AudioSource>(fx.transform, "Throw");
+		fx.minus = 1;
+		fx.m_clips = Make.Clips("Bounce", 2);
+		ball.m_bounseEffect = Engine.MakePrefab(fx.gameObject).GetComponent<BounseEffect>();
+		ball.animation = Make.Add<tk2dAnimatedSprite>(null, "BallLook");
+		Make.Sprite("Lamp", ball.animation.transform, 10, 10).gameObject.AddComponent<LightEffect>().Max = 1.2f;
+		Engine.MakePrefab(ball.animation.gameObject);
+		ball.MoveSpeed = 2;
+		ball.MinDis = 5;
+		ball.MaxDis = 300;
+		ball.LowerAfterRealise = 0.5f;
+		Make.Box(Make.Obj("Danger", null, 800, 300), 100, 600, true).gameObject.AddComponent<DangerZone>();
 	}
 }
