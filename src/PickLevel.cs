@@ -82,7 +82,7 @@ public class PickLevel : MonoBehaviour {
 			}
 		}
 
-		if(Input.GetKeyDown(KeyCode.Escape)) {
+		if(!Pressed && Input.GetKeyDown(KeyCode.Escape)) {
 			GoBack();
 		}
 

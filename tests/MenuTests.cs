@@ -185,6 +185,14 @@ public class MenuTests
 		Assert.False(code.WrongCode.activeSelf);
 	}
 
+	[Fact]
+	public void EscapeDuringALevelsFadeIsRefusedAndLeavesNoLevelToStartLater()
+	{
+		Menu();
+		Play.Do("tap 512 450", "wait 0.5", "tap 512 500", "wait 0.5", "tap 312 600", "key Escape", "wait 1", "tap 212 500", "wait 1");
+		Assert.Equal(9, WorldHelper.LoadLevel.LevelNr);
+	}
+
 	static StartMeny Menu()
 	{
 		Play.Start(3);
