@@ -671,7 +671,7 @@ public static class Scenes
 
 		Player ball = Ball = Make.Add<Player>(null, "Ball", 300, 300);
 		ball.gameObject.AddComponent<Rigidbody>();
-		Make.Box(ball.gameObject, 40, 40, false);
+		Make.Box(ball.gameObject, 40, 40, false).material.bounciness = 1;
 		ball.FollowMouseObject = Engine.MakePrefab(Make.Obj("Pointer"));
 		BounseEffect fx = Make.Add<BounseEffect>(null, "BallSounds");
 		fx.gameObject.AddComponent<AudioSource>();
@@ -689,5 +689,10 @@ public static class Scenes
 		ball.MaxDis = 300;
 		ball.LowerAfterRealise = 0.5f;
 		Make.Box(Make.Obj("Danger", null, 800, 300), 100, 600, true).gameObject.AddComponent<DangerZone>();
+		// Walls at the screen's edges for the ball to bounce on.
+		Make.Box(Make.Obj("Floor", null, 512, 0), 1024, 40, false);
+		Make.Box(Make.Obj("Ceiling", null, 512, 768), 1024, 40, false);
+		Make.Box(Make.Obj("LeftWall", null, 0, 384), 40, 768, false);
+		Make.Box(Make.Obj("RightWall", null, 1024, 384), 40, 768, false);
 	}
 }

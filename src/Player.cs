@@ -161,5 +161,6 @@ public class Player : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision collision) {
+		m_bounseEffect.PlayBounce();
 	}
 }

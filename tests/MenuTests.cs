@@ -186,6 +186,16 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void TheBallSoundsItsBounceOnAWall()
+	{
+		Play.Start(4);
+		Play.Do("press 300 300", "move 200 300", "release", "wait 2");
+		AudioSource bounce = Scenes.Ball.m_bounseEffect.audio;
+		Assert.True(bounce.isPlaying);
+		Assert.StartsWith("Bounce", bounce.clip.name);
+	}
+
+	[Fact]
 	public void EscapeDuringALevelsFadeIsRefusedAndLeavesNoLevelToStartLater()
 	{
 		Menu();
