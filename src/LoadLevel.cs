@@ -278,6 +278,7 @@ public class LoadLevel : MonoBehaviour {
 			{
 				startMeny.gameObject.SetActive(true);
 				startMeny.GameToMeny();
+				Destroy(gameObject);
 			}
 			else
 			{

@@ -203,6 +203,23 @@ public class MenuTests
 		Assert.Equal(9, WorldHelper.LoadLevel.LevelNr);
 	}
 
+	[Fact]
+	public void AfterTwoLevelsAndTwoReturnsOneGameCopyAtMostIsLeft()
+	{
+		Menu();
+		List<LoadLevel> games = new List<LoadLevel>();
+		Play.Do("tap 512 450", "wait 0.5", "tap 212 500", "wait 0.5");
+		for (int i = 0; i < 2; i++)
+		{
+			Play.Do("tap 312 600", "wait 1");
+			games.Add(WorldHelper.LoadLevel);
+			Play.Do("tap 110 720", "wait 0.5", "tap 512 370", "wait 1");
+		}
+		Assert.True(Scenes.StartMenu.gameObject.activeSelf);
+		Assert.True(games.Count(g => g) <= 1);
+		Assert.Empty(Engine.Errors);
+	}
+
 	static StartMeny Menu()
 	{
 		Play.Start(3);
