@@ -20,7 +20,7 @@ public static class Scenes
 	public static WinScreen Win;
 	public static PauseScreen Pause;
 	public static GUIHandler Gui;
-	/// <summary>The two sublevels the worlds play.</summary>
+	/// <summary>The first world's two sublevels.</summary>
 	public static List<LevelInfo> Sublevels;
 	// Scene 3's start menu and scene 4's ball.
 	public static StartMeny StartMenu;
