@@ -743,13 +743,13 @@ public static class Scenes
 		code.B = Make.GuiButton("Ok", secret.transform, 512, 420, 120, 60);
 		code.WrongCode = Make.Obj("WrongCode", secret.transform, 512, 384, false);
 
-		// The game prefab: the example's game over two worlds of nine levels and three secret ones.
+		// The game prefab: the example's game over the four worlds of nine levels and three secret ones.
 		LevelList all = Make.Add<LevelList>(null, "Levels");
 		BuildGame(sfp, mp, all);
 		LoadLevel game = menu.Game = Game;
 		all.transform.parent = game.transform;
 		List<LevelInfo> two = new List<LevelInfo> { Sublevel("Level1", 400, 325, 700, 420), Sublevel("Level2", 470, 370, 700, 420) };
-		all.Levels = Enumerable.Repeat(two, 9).SelectMany(l => l).ToList();
+		all.Levels = Enumerable.Repeat(two, 18).SelectMany(l => l).ToList();
 		all.BackGroundUse = 1;
 		game.HemligaBanor = new List<LevelInfo> { two[0], two[1], two[0] };
 		game.helpShow = Make.Add<ShowHelp>(game.transform, "Help");

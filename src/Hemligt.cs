@@ -3,6 +3,7 @@
  * handler and begins the level picker, and every call forwards to the picker. The back button
  * plays GotoHemligt backwards at four times speed from its end and returns the start menu to state
  * 0. It also clears AddGUIText, so the next visit begins the picker again.
+ * The back button is refused while a tapped secret level's fade runs.
  */
 using UnityEngine;
 
@@ -40,7 +41,7 @@ public class Hemligt : MonoBehaviour {
 		
 		pickLevel.Run();
 		
-		if(Input.GetMouseButtonUp(0))
+		if(!pickLevel.Pressed && Input.GetMouseButtonUp(0))
 		{
 			MousePos = KHelper.GetMousePos(Input.mousePosition);
 			

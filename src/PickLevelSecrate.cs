@@ -19,7 +19,7 @@ public class PickLevelSecrate : MonoBehaviour {
 
 	string[]					TempinfoArray;
 	int							PressLevel;
-	bool						Pressed;
+	public bool					Pressed;
 
 	public void Begin() {
 		Begin(WorldLevel);

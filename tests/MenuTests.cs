@@ -71,7 +71,7 @@ public class MenuTests
 	public void S4_AnOpenLevelStartsAndBackFromItTheListShowsItsGemsAndTheNextLevelOpen()
 	{
 		StartMeny menu = Menu();
-		Play.Do("tap 512 450", "wait 0.5", "tap 212 500", "wait 0.5");
+		Play.Do("tap 512 450", "wait 0.5", "tap 812 500", "wait 0.5");
 		List<LevelButtonInfo> list = menu.pickLevel.levelbuttonInfo;
 		Assert.True(list[1].LockOn);
 		Play.Do("tap 512 600", "wait 1");
@@ -79,7 +79,7 @@ public class MenuTests
 		Play.Do("tap 312 600", "wait 1");
 		Assert.False(menu.gameObject.activeSelf);
 		Scenes.Game = WorldHelper.LoadLevel;
-		Assert.Equal(0, Scenes.Game.LevelNr);
+		Assert.Equal(18, Scenes.Game.LevelNr);
 
 		Play.Throw();
 		Play.Do("tap 512 250", "wait 1");
@@ -201,6 +201,16 @@ public class MenuTests
 		Menu();
 		Play.Do("tap 512 450", "wait 0.5", "tap 512 500", "wait 0.5", "tap 312 600", "key Escape", "wait 1", "tap 212 500", "wait 1");
 		Assert.Equal(9, WorldHelper.LoadLevel.LevelNr);
+	}
+
+	[Fact]
+	public void BackDuringASecretLevelsFadeIsRefusedAndLeavesNoLevelToStartLater()
+	{
+		StartMeny menu = Menu();
+		Play.Do("tap 512 250", "wait 0.5", "type \b\b\b\bBear", "tap 512 420", "tap 512 300", "tap 60 60");
+		Assert.Equal(4, menu.State);
+		Play.Do("wait 1");
+		Assert.Equal(-8, WorldHelper.LoadLevel.LevelNr);
 	}
 
 	[Fact]
