@@ -351,6 +351,8 @@ public static class Scenes
 			help.Arrow = Make.Sprite("Arrow", help.transform, 150, 200);
 			Make.Anim(help.Arrow.gameObject, "StevePoint", 1f, "HousePoint", 1f);
 			help.Hand = Make.Sprite("Hand", help.transform, 150, 100).gameObject.AddComponent<HandEffect>();
+			help.Hand.PulseRange = new Vector2(0.3f, 1);
+			help.Hand.PulseStrange = 1;
 			Make.Anim(help.Hand.gameObject, "HandMove", 1f);
 			Make.Box(Make.Add<CantHoldZone>(l, "NoHold", 500, 360).gameObject, 100, 100, true);
 			TileLoggs log = Make.Add<TileLoggs>(l, "Logg", 700, 330);
@@ -516,8 +518,9 @@ public static class Scenes
 		hero.layer = 8;
 		hero.AddComponent<Rigidbody>();
 		Collider heroBox = Make.Box(hero, 40, 40, false);
-		Char player = hero.AddComponent<Char>();
+		// The hold comes before the hero's own update in a frame, so a held hero gets no gravity.
 		DragPlayer drag = hero.AddComponent<DragPlayer>();
+		Char player = hero.AddComponent<Char>();
 		KPartikle fire = hero.AddComponent<KPartikle>();
 		CharHandler handler = hero.AddComponent<CharHandler>();
 		hero.AddComponent<CharTriggerChake>();
@@ -809,7 +812,10 @@ public static class Scenes
 		fx.m_clips = Make.Clips("Bounce", 2);
 		ball.m_bounseEffect = Engine.MakePrefab(fx.gameObject).GetComponent<BounseEffect>();
 		ball.animation = Make.Add<tk2dAnimatedSprite>(null, "BallLook");
-		Make.Sprite("Lamp", ball.animation.transform, 10, 10).gameObject.AddComponent<LightEffect>().Max = 1.2f;
+		LightEffect lamp = Make.Sprite("Lamp", ball.animation.transform, 10, 10).gameObject.AddComponent<LightEffect>();
+		lamp.Min = 0.8f;
+		lamp.Max = 1.2f;
+		lamp.Speed = new Vector2(0.5f, 1);
 		Engine.MakePrefab(ball.animation.gameObject);
 		ball.MoveSpeed = 2;
 		ball.MinDis = 5;

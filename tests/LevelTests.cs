@@ -46,6 +46,11 @@ public class LevelTests
 		Play.Do("wait 0.034");
 		Assert.Equal(Hero.StartGrav, Hero.GravSpeed);
 
+		// Taken in the air, he is held where he is.
+		Play.Do("press 150 100", "move 150 175", "move 150 250", "release", "wait 0.3");
+		Play.Do("press " + Hero.transform.position.x + " " + Hero.transform.position.y, "wait 0.3");
+		Assert.True(Hero.DragPlayer.Holding && Hero.transform.position.y > 150);
+
 		// The tutorial's throw passes the no-hold zone, where he can't be taken.
 		Play.Start();
 		Play.StartSublevel(1, 1);
@@ -370,6 +375,8 @@ public class LevelTests
 			Play.Do("tap 150 100");
 		}
 		Assert.True(Hero.DragPlayer.enabled && tutorial.Hand.PulseActive);
+		Play.Do("wait 0.5");
+		Assert.True(tutorial.Hand.GetComponent<tk2dSprite>().color.a > 0);
 		Assert.False(tutorial.Arrow.gameObject.activeSelf);
 		Assert.Equal(0, Scenes.Game.Throws);
 		Play.Do("press 150 100", "move 200 150", "wait 0.5");
