@@ -139,6 +139,7 @@ public class AxeThrower : RestartObject {
 				SpawnAxe();	
 			}
 		}
+		HittTimer.Count();
 		for(i = 0; i < m_Axes.Count;i++) {
 			if(m_Axes[i].renderer.enabled) {
 				if(m_AxesSpeed[i] < TargetSpeed) {
@@ -151,8 +152,6 @@ public class AxeThrower : RestartObject {
 				m_Axes[i].transform.Rotate(Vector3.forward * m_RoationSpeed[i] * Time.deltaTime);
 				if(!HittTimer.Active) {
 					CheckAxe(m_Axes[i]);
-				} else {
-					HittTimer.Count();
 				}
 			}
 		}

@@ -53,6 +53,7 @@ public class CamCheke : MonoBehaviour {
             if (Duration <= 0)
             {
                 transform.position += Rong;
+                Rong = Vector3.zero;
                 WhayTimer = Random.Range(randomWhayt.x, randomWhayt.y);
             }
         }

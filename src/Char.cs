@@ -178,7 +178,7 @@ public class Char : MonoBehaviour
         tempDir.Normalize();
         PlayerImg.transform.rotation = Quaternion.LookRotation(tempDir);
 
-        DirFly = tempDir.x - transform.position.x;
+        DirFly = tempDir.x;
         if (DirFly >= 0)
         {
             PlayerImg.transform.Rotate(Vector3.up * 90);

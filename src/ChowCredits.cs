@@ -1,6 +1,7 @@
 /*
- * Reveals credits entries one after another. Run activates and plays the first animation and
- * starts a timer, and Update shows the next entry every AddTime seconds until the list is done.
+ * Reveals credits entries one after another. Run activates and plays the first animation and,
+ * while entries remain, starts a timer, and Update shows the next entry every AddTime seconds
+ * until the list is done.
  * Disabling this object hides all entries.
  */
 using UnityEngine;
@@ -23,7 +24,7 @@ public class ChowCredits : MonoBehaviour {
 	{
 		// Ignored while a sequence is running, so repeated calls do not restart it.
 		if(m_timer > 0)return;
-		m_timer = AddTime;
+		m_timer = ShowOrder.Count > 1 ? AddTime : 0;
 		m_counter = 0;
 		ShowOrder[m_counter].gameObject.SetActive(true);
 		ShowOrder[m_counter].Play();

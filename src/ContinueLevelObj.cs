@@ -67,6 +67,7 @@ public class ContinueLevelObj : MonoBehaviour {
 		if(Big)
 		{
 			KHelper.ButtonLayer = 2;
+			ReturnButton.gameObject.SetActive(true);
 		}else{
 			Obj.animation.Play();
 			ReturnButton.gameObject.SetActive(false);

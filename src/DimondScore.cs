@@ -58,6 +58,7 @@ public class DimondScore : MonoBehaviour {
 	
 	public void SettNr(int value)
 	{
+		m_currentNr = value;
 		// Hiding all sprites first means digits that are not reached stay off, so 7 shows only the
 		// ones sprite.
 		One.renderer.enabled = false;

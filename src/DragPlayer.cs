@@ -111,7 +111,7 @@ public class DragPlayer : MonoBehaviour
 
             TempDrag.transform.position = temp;
             temp.x = 1;
-            temp.y = 1;
+            temp.z = 1;
             temp.y = Dis * 0.025f;
 
             dragImg.scale = temp;

@@ -62,6 +62,8 @@ public class Kfead : MonoBehaviour
 		{
 			if (C.a > m_target)
 			{
+				C.a = m_target;
+				sprite.color = C;
 				m_runing = false;
 				return true;	
 			}	
@@ -94,6 +96,8 @@ public class Kfead : MonoBehaviour
 		{
 			if (C.a > m_target)
 			{
+				C.a = m_target;
+				sprite.color = C;
 				m_runing = false;
 				return true;	
 			}	

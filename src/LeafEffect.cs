@@ -13,8 +13,8 @@ public class LeafEffect : MonoBehaviour {
 
 	public void Run(Vector3 dir){
 		dire = dir*0.001f;
-		dire.x += Random.Range(-1,1);
-		dire.y += Random.Range(-1,1);
+		dire.x += Random.Range(-1f,1f);
+		dire.y += Random.Range(-1f,1f);
 		RotationSpeed = Random.Range(-25,25);
 		Speed = 50;
 		Running=true;

@@ -7,7 +7,7 @@ public class LoadLevelUp : MonoBehaviour {
     public LevelInfo CurrentLevel;
     public LevelInfo NextLevel;
 
-    float m_upSpeed;
+    public float m_upSpeed;
     bool m_nextLevel;
 
 	// Use this for initialization

@@ -47,7 +47,7 @@ public class MapMovment : MonoBehaviour {
         m_pos.y = Mathf.Clamp(m_pos.y, Bounds.z, Bounds.w);
         transform.position = m_pos;
         
-        this.transform.position = m_camStartPos;
+        this.transform.position = m_pos = m_camStartPos;
 
         m_startPos = this.transform.position;
     }
@@ -135,12 +135,13 @@ public class MapMovment : MonoBehaviour {
                 if (m_pressed)
                 {
                     m_pos = Vector3.Lerp(m_pos, m_startPos + m_tempDirection * (Multiplayer + 0.2f), Time.deltaTime * 3.0f);
-                    if (m_pos == m_startPos + m_tempDirection * (Multiplayer + 0.2f))
+                    m_pos.x = Mathf.Clamp(m_pos.x, Bounds.x, Bounds.y);
+                    m_pos.y = Mathf.Clamp(m_pos.y, Bounds.z, Bounds.w);
+                    // The glide ends once the camera stops, also at a bound the target lies past.
+                    if (m_pos == transform.position)
                     {
                         m_pressed = false;
                     }
-                    m_pos.x = Mathf.Clamp(m_pos.x, Bounds.x, Bounds.y);
-                    m_pos.y = Mathf.Clamp(m_pos.y, Bounds.z, Bounds.w);
                     transform.position = m_pos;
                 }
             }

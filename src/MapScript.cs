@@ -235,6 +235,7 @@ public class MapScript : MonoBehaviour {
         if (m_preLevel != -1)
         {
             StartedLevel = m_preLevel;
+            pressedButton = null;
 
             RunLevel(m_preMap, m_mapLevelInfo.levels.levels[m_preLevel]);
 

@@ -177,15 +177,15 @@ public class MusikHandlerData{
     public void ChangeVolume(float Volume) {
         m_settings.MaxVolume = Volume;
         if (!m_FreeSlot) {
-            m_tempSource = m_Source[1];
-        } else {
             m_tempSource = m_Source[0];
+        } else {
+            m_tempSource = m_Source[1];
         }
         m_tempSource.volume = Volume;
     }
 
     public void Play(AudioClip clip, MusikPlayerState State, bool Loop) {
-        m_FreeSlot = !m_FreeSlot;
+        m_FreeSlot = !m_FreeSlot && m_Source.Count > 1;
         if (!m_FreeSlot) {
             m_Source[0].clip = clip;
             m_Source[0].Play();

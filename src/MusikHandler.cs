@@ -38,7 +38,7 @@ public class MusikHandler : MonoBehaviour {
 			Two = !Two;
 			if(One==true){audio.clip = Clips[Counter];audio.Play();}
 			if(Two==true){audioS.clip=Clips[Counter];audioS.Play();}
-			Counter++;
+			Counter = (Counter + 1) % Clips.Count;
 		}
 
 		if(One == true)

@@ -79,13 +79,13 @@ public class TextHandle : MonoBehaviour
             m_currentText2.spacing = m_currentText.spacing;
             m_currentText2.lineSpacing = m_currentText.lineSpacing;
 
-            m_currentText2.maxChars = m_currentText.maxChars;
             m_currentText2.anchor = m_currentText.anchor;
 
             m_currentText2.transform.rotation = m_currentText.transform.rotation;
         }
 
         Done = true;
+        m_currentText2.maxChars = m_currentText.maxChars;
         m_currentText2.text = m_currentText.text;
         m_currentText2.Commit();
 

@@ -35,15 +35,15 @@ public class UnderTextSett : MonoBehaviour
 
     void OnEnable()
     {
+        if (m_currentText == null)
+        {
+            m_currentText = GetComponent<tk2dTextMesh>();
+        }
+
         if (GH.centerScore == null)
         {
             Done = false;
             return;
-        }
-
-        if (m_currentText == null)
-        {
-            m_currentText = GetComponent<tk2dTextMesh>();
         }
 
         if (m_currentText2 == null)

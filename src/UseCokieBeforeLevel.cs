@@ -123,6 +123,11 @@ public class UseCokieBeforeLevel : MonoBehaviour {
 					Open = false;
 				}
 				if(KHelper.ButtonHelp.CheckButton(BackButton, true)) {
+					if(ActiveInt != -1) {
+						kakors[ActiveInt].transform.position -= Vector3.up*25;
+						ActiveInt = -1;
+						ShowText(ActiveInt);
+					}
 					GoBack = true;
 					all.SetActive(false);
 					Open = false;

@@ -341,6 +341,11 @@ public class LevelTests
 		GH.camChake.Run();
 		Play.Do("wait 0.1");
 		Assert.NotEqual(512, Part("Quake").position.x);
+		// A second shake ends where the first began.
+		Play.Do("wait 0.2");
+		GH.camChake.Run();
+		Play.Do("wait 0.3");
+		Assert.Equal(512, Part("Quake").position.x, 3);
 		// A lob to the left, landing hard on the far ground.
 		Play.Throw(-60, 200);
 		Assert.True(cam.position.x < -400 && cam.position.y > 0);

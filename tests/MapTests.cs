@@ -74,6 +74,10 @@ public class MapTests
 		UseCokieBeforeLevel choice = Scenes.PowerChoice;
 		Play.Do("tap 400 300", "wait 0.5", "tap 170 90", "wait 0.5");
 		Assert.Equal(new[] { false, true, false, false }, choice.kakors.Select(k => k.gameObject.activeSelf));
+		// A power picked and left with Back is put down again.
+		float y = choice.kakors[1].transform.position.y;
+		Play.Do("tap 420 420", "tap 600 250", "wait 0.5", "tap 170 90", "wait 0.5");
+		Assert.Equal(y, choice.kakors[1].transform.position.y);
 		Assert.Equal(1, choice.counter[1].CurrentInt);
 		Play.Do("tap 420 420", "tap 450 250", "wait 3");
 		Assert.Equal(1, GH.PowerInUse);
@@ -109,13 +113,17 @@ public class MapTests
 		PlayerPrefs.SetInt("CurrentPlayedLevel", 0);
 		PlayerPrefs.SetInt("CurrentLevelMap", 1);
 		PlayerPrefs.SetInt("PowerUpInUsage", 1);
+		PlayerPrefs.SetInt("CurrentLevel", 1);
 		Play.Reopen();
 		ContinueLevelObj cont = Scenes.Map.ContinueLevel;
 		Assert.True(cont.Obj.activeSelf);
 		Play.Do("tap 600 384");
 		Assert.False(cont.ReturnButton.gameObject.activeSelf);
 		Assert.Equal(0, KHelper.ButtonLayer);
+		// The second pin's panel opened and closed first leaves the saved level as it was.
+		Play.Do("tap 600 420", "wait 0.5", "tap 700 600", "wait 1");
 		Play.Do("tap 450 384", "wait 3");
+		Assert.Equal(0, PlayerPrefs.GetInt("CurrentPlayedLevel", -9));
 		Assert.Equal(9, GH.centerScore.Harts);
 		Assert.True(Scenes.Game.gameObject.activeSelf);
 		Assert.Equal(1, Scenes.Game.LevelNr);

@@ -158,7 +158,13 @@ public class MenuTests
 		Play.Do("wait 0.5");
 		Assert.True(music.audioS.isPlaying);
 		Assert.Equal("Song1", music.audioS.clip.name);
-		Play.Do("wait 3");
+		// Back to the first switch level and on again: its song plays again.
+		GH.helper.NextLevel(-1);
+		Play.Do("wait 0.1");
+		Assert.Empty(Engine.Errors);
+		Assert.True(music.audio.isPlaying && music.audio.clip.name == "Song0");
+		GH.helper.NextLevel(1);
+		Play.Do("wait 4");
 		Assert.Equal(5, Application.loadedLevel);
 		Assert.True(music);
 	}

@@ -40,9 +40,26 @@ public class SharedTests
 		Play.Do("wait 0.1");
 		Assert.Equal(0, world.volume);
 		Assert.Equal(0.5f, Shared.Song("World2").volume);
+		mp.MusikHandlersData[0].ChangeVolume(0.3f);
+		Assert.Equal(0.3f, Shared.Song("World2").volume);
 		mp.FeadToVolume("Musik", 0.2f, 1);
 		Play.Do("wait 0.5");
 		Assert.True(Mathf.Abs(Shared.Song("World2").volume - 0.2f) < 0.04f);
+		// A holder with one source plays each new song on it.
+		MusikPlayer one = Shared.Build(() =>
+		{
+			MusikPlayer p = Make.Add<MusikPlayer>(null, "OneSource");
+			p.MusikList = mp.MusikList;
+			p.MusikHandlersData = new List<MusikHandlerData> { new MusikHandlerData { Name = "Solo", TotalSoundSourse = 1 } };
+			p.MusikStandardSettings = mp.MusikStandardSettings;
+			return p;
+		});
+		one.PlaySong("World1", "Solo", MusikPlayerState.FeadInNew);
+		Play.Do("wait 0.1");
+		one.PlaySong("World0", "Solo", MusikPlayerState.FeadInNew);
+		Play.Do("wait 0.1");
+		Assert.Empty(Engine.Errors);
+		Assert.True(one.GetComponentInChildren<AudioSource>().volume > 0.05f);
 	}
 
 	[Fact]
@@ -82,6 +99,7 @@ public class SharedTests
 		Languish.CurrentS = 1;
 		handle.Sett();
 		Assert.Equal("Text 1-2 sv", Shared.Shadow(text).text);
+		Assert.Equal(text.maxChars, Shared.Shadow(text).maxChars);
 		under.text = "Stop";
 		under.scale = Vector3.one * 2;
 		Play.Do("wait 0.1");
@@ -89,6 +107,11 @@ public class SharedTests
 		Assert.Equal(Vector3.one * 2, Shared.Shadow(under).scale);
 		Assert.Equal("d", other.textTwo.text);
 		Assert.Equal("y", inLevel.textTwo.text);
+		Assert.Empty(Engine.Errors);
+		// A label in a scene with no score object waits for one.
+		Play.Start(4);
+		Shared.Build(() => Make.Text("Label", null, 100, 200, "Go").gameObject.AddComponent<UnderTextSett>());
+		Play.Do("wait 0.1");
 		Assert.Empty(Engine.Errors);
 	}
 
