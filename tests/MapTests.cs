@@ -14,6 +14,16 @@ public class MapTests
 		Play.WinWorld();
 	}
 
+	// Opens the map with the hero on the last pin and one power bought.
+	static void StartOnTheLastPinWithAPower()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("CurrentLevel", 2);
+		PlayerPrefs.SetInt("PPowerUnlocked 1", 1);
+		PlayerPrefs.SetInt("PPower 1", 1);
+		Play.Reopen();
+	}
+
 	[Fact]
 	public void M1_PinsFollowTheSavedLevelAnOpenPinOpensItsPanelSpaceWalksOnAndCWipes()
 	{
@@ -66,11 +76,7 @@ public class MapTests
 	[Fact]
 	public void M3_APickedPowerIsUsedAndSavedAndARequiredOneNeedsItsCounter()
 	{
-		Play.Start();
-		PlayerPrefs.SetInt("CurrentLevel", 2);
-		PlayerPrefs.SetInt("PPowerUnlocked 1", 1);
-		PlayerPrefs.SetInt("PPower 1", 1);
-		Play.Reopen();
+		StartOnTheLastPinWithAPower();
 		UseCokieBeforeLevel choice = Scenes.PowerChoice;
 		Play.Do("tap 400 300", "wait 0.5", "tap 170 90", "wait 0.5");
 		Assert.Equal(new[] { false, true, false, false }, choice.kakors.Select(k => k.gameObject.activeSelf));
@@ -181,11 +187,7 @@ public class MapTests
 	[Fact]
 	public void WinningTheLastWorldKeepsTheHeroOnItsPinAndTheMapUp()
 	{
-		Play.Start();
-		PlayerPrefs.SetInt("CurrentLevel", 2);
-		PlayerPrefs.SetInt("PPowerUnlocked 1", 1);
-		PlayerPrefs.SetInt("PPower 1", 1);
-		Play.Reopen();
+		StartOnTheLastPinWithAPower();
 		Play.Do("tap 800 300", "wait 0.5", "tap 170 90", "wait 0.5", "tap 450 300", "wait 3");
 		Play.WinWorld(3);
 		Assert.True(Scenes.Map.gameObject.activeSelf && Scenes.Map.Cam.gameObject.activeSelf);
