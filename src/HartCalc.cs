@@ -31,11 +31,11 @@ public class HartCalc : MonoBehaviour {
 		m_target = CS.Harts;
 		if(m_target < m_currentTimerHarts)
 		{
-			m_currentTimerHarts -= Time.deltaTime*10;
+			m_currentTimerHarts = Mathf.MoveTowards(m_currentTimerHarts, m_target, Time.deltaTime*10);
 		}
 		if(m_target > m_currentTimerHarts)
 		{
-			m_currentTimerHarts += Time.deltaTime*10;
+			m_currentTimerHarts = Mathf.MoveTowards(m_currentTimerHarts, m_target, Time.deltaTime*10);
 		}
 		
 		// The cast truncates, so when counting down from 5 the counter shows 4 as soon as the

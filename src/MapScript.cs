@@ -573,7 +573,7 @@ public class MapScript : MonoBehaviour {
         normalDir.z = 0;
         normalDir.Normalize();
 
-        if(normalDir.magnitude > 1)
+        if(normalDir.magnitude > 0)
         SteveImg.transform.rotation = Quaternion.LookRotation(normalDir);
 
         // Vector2 drops z, so the walk stops once the hero is within 1 unit in x and y.

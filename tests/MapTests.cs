@@ -205,6 +205,11 @@ public class MapTests
 		Play.Do("key S", "key S");
 		Assert.Equal(8, GH.centerScore.Harts);
 		Assert.Equal(8, PlayerPrefs.GetInt("ScoreHarts", 10));
+		// Long frames carry the shown count to the hearts held, not past them.
+		Time.deltaTime = 0.25f;
+		Play.Do("key S", "wait 0.04");
+		Time.deltaTime = 1f / 30f;
+		Assert.Equal(7, GameObject.Find("HeartCount").GetComponent<HartCalc>().currentCounter.CurrentInt);
 		Play.Do("key D", "key D", "key D");
 		Assert.Equal(10, GH.centerScore.Harts);
 		for (int i = 0; i < 11; i++)
