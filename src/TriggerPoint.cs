@@ -1,17 +1,32 @@
 using UnityEngine;
-using System;
 
-[Serializable]
-public class Triggers
-{
-    public TriggerPoint Bottom;
-    public TriggerPoint Right;
-    public TriggerPoint Top;
-    public TriggerPoint Left;		
-}
+public class TriggerPoint : MonoBehaviour {
 
-[Serializable]
-public class GravSettings
-{
-   
+    public bool Triggerd;
+    public float TriggerTimer;
+    public Collider TriggerdObj;
+
+    // Use this for initialization
+    void Start() {
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+        if(TriggerTimer > 0)
+        {
+            TriggerTimer -= Time.deltaTime;
+            if (TriggerTimer <= 0)
+            {
+                Triggerd = false;
+            }
+        }
+    }
+
+    void OnTriggerStay(Collider other)
+    {
+        Triggerd = true;
+        TriggerTimer = 0.1f;
+        TriggerdObj = other;
+    }
 }
