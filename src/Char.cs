@@ -64,7 +64,7 @@ public class Char : MonoBehaviour
     bool m_first;
 	void Update () 
     {
-        PlayerImg.transform.position = base.transform.position;
+        PlayerImg.transform.position = transform.position;
 
         UpdateImg();
 
@@ -73,8 +73,8 @@ public class Char : MonoBehaviour
             if (GamePaused == false)
             {
                 GamePaused = true;
-                savePauseVelocity = base.rigidbody.velocity;
-                base.rigidbody.isKinematic = true;
+                savePauseVelocity = rigidbody.velocity;
+                rigidbody.isKinematic = true;
             }
             return;
         }
@@ -82,8 +82,8 @@ public class Char : MonoBehaviour
         {
             GamePaused = false;
 
-            base.rigidbody.isKinematic = false;
-            base.rigidbody.velocity = savePauseVelocity;
+            rigidbody.isKinematic = false;
+            rigidbody.velocity = savePauseVelocity;
         }
 
 
@@ -126,7 +126,7 @@ public class Char : MonoBehaviour
             pos.Normalize();
             m_dragPlayer.Dropp();
 
-            base.rigidbody.velocity = pos * 1000;
+            rigidbody.velocity = pos * 1000;
             m_follow = false;
             m_DontDrag = false;
             Fire.Active = false;
@@ -251,8 +251,8 @@ public class Char : MonoBehaviour
             m_followPos = Vector3.zero;
         }
 
-        base.rigidbody.velocity = m_followPos * m_dis * DragSettings.AddForceSpeed;
-        m_followPos = base.rigidbody.velocity;
+        rigidbody.velocity = m_followPos * m_dis * DragSettings.AddForceSpeed;
+        m_followPos = rigidbody.velocity;
 
 
         if (m_followPos.y < 0)
@@ -284,7 +284,7 @@ public class Char : MonoBehaviour
                 m_followPos.x = 0;
             }
         }
-        base.rigidbody.velocity = m_followPos;
+        rigidbody.velocity = m_followPos;
     }
     
     #region Force
@@ -295,7 +295,7 @@ public class Char : MonoBehaviour
         {
             return;
         }
-        base.rigidbody.AddForce(Vector3.left * base.rigidbody.velocity.x * AirRistance * Time.deltaTime * base.rigidbody.mass);
+        rigidbody.AddForce(Vector3.left * rigidbody.velocity.x * AirRistance * Time.deltaTime * rigidbody.mass);
 
         CalcForce();
 
@@ -320,7 +320,7 @@ public class Char : MonoBehaviour
 
         if (triggers.Bottom.Triggerd == false)
         {
-            base.rigidbody.AddForce(Vector3.down * GravSpeed * Time.deltaTime * 10000 * base.rigidbody.mass);
+            rigidbody.AddForce(Vector3.down * GravSpeed * Time.deltaTime * 10000 * rigidbody.mass);
         }
         else
         {
@@ -376,8 +376,8 @@ public class Char : MonoBehaviour
     {
         m_follow = false;
         Fire.Active = false;
-        base.rigidbody.velocity = base.rigidbody.velocity * DragSettings.ThrowPower;
-        base.rigidbody.mass = 1;
+        rigidbody.velocity = rigidbody.velocity * DragSettings.ThrowPower;
+        rigidbody.mass = 1;
 
         if (PlayerImg.scale.x < 0)
         {
@@ -444,8 +444,8 @@ public class Char : MonoBehaviour
             FollowPos = Vector3.zero;
         }
 
-        base.rigidbody.velocity = DragSettings.StartPower * FollowPos + FollowPos * m_dis * DragSettings.ThrowPower * DragSettings.AddForceSpeed;
-        base.rigidbody.mass = 1;
+        rigidbody.velocity = DragSettings.StartPower * FollowPos + FollowPos * m_dis * DragSettings.ThrowPower * DragSettings.AddForceSpeed;
+        rigidbody.mass = 1;
 
         if (PlayerImg.scale.x < 0)
         {
@@ -479,7 +479,7 @@ public class Char : MonoBehaviour
         Fire.Active = false;
         if (m_follow == false)
         {
-            base.rigidbody.mass = 0.001f;
+            rigidbody.mass = 0.001f;
             if (PlayerImg.scale.x < 0)
             {
                 if (StartScale.x > 0)
@@ -590,13 +590,13 @@ public class Char : MonoBehaviour
     {
         if (value)
         {
-            PauseVelocity = base.rigidbody.velocity;
-            base.rigidbody.isKinematic = true;
+            PauseVelocity = rigidbody.velocity;
+            rigidbody.isKinematic = true;
         }
         else
         {
-            base.rigidbody.isKinematic = false;
-            base.rigidbody.velocity = PauseVelocity;
+            rigidbody.isKinematic = false;
+            rigidbody.velocity = PauseVelocity;
         }
     }
 
@@ -618,8 +618,8 @@ public class Char : MonoBehaviour
         m_follow = false;
         m_dragPlayer.Restart();
         WorldEffecting = Vector3.zero;
-        base.rigidbody.isKinematic = false;
-        base.rigidbody.velocity = Vector3.zero;
+        rigidbody.isKinematic = false;
+        rigidbody.velocity = Vector3.zero;
         savePauseVelocity = Vector3.zero;
         GamePaused = false;
         AxeCheld = false;
