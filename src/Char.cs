@@ -574,7 +574,7 @@ public class Char : MonoBehaviour
     float m_tempDis;
 
     #region Dragplayer
-    public bool Follow1
+    public bool Following
     {
         get { return m_follow; }
         set { m_follow = value; }

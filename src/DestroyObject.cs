@@ -29,7 +29,7 @@ public class DestroyObject : RestartObject
     {
         if (m_tempChar = C.gameObject.GetComponent<Char>())
         {
-            if (!m_tempChar.Follow1)
+            if (!m_tempChar.Following)
             {
                 m_LifeHitts--;
                 if (m_LifeHitts <= 0)

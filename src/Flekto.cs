@@ -37,7 +37,7 @@ public class Flekto : MonoBehaviour {
             Value = MaxDis / Value;
         }
         c.WorldEffecting += transform.up * Value * Power;
-        if (!c.Follow1 && temp)
+        if (!c.Following && temp)
         {
             Debug.Log("fix");
             c.rigidbody.AddForce(transform.up * Value* 333 * Power);

@@ -72,7 +72,7 @@ public class HelpHandler : MonoBehaviour {
 		// stopping every frame.
 		if(!Runing)
 		{
-			if(WorldHelper.Player.Follow1)
+			if(WorldHelper.Player.Following)
 			{
 				Run();
 			}
@@ -96,7 +96,7 @@ public class HelpHandler : MonoBehaviour {
 				Hand.Pulse(true);
 			}
 			
-			if(!WorldHelper.Player.Follow1)
+			if(!WorldHelper.Player.Following)
 			{
 				
 				Hand.renderer.enabled = false;

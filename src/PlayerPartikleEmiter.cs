@@ -56,7 +56,7 @@ public class PlayerPartikleEmiter : MonoBehaviour {
 
         transform.localScale = player.PlayerImg.scale * 2.5f;
 
-        if (!player.Follow1)
+        if (!player.Following)
         {
             ThrowNowAdd = true;
             if (m_stillAddTimer > 0.0f)
