@@ -17,7 +17,7 @@ public class MapMovment : MonoBehaviour {
     Vector3 m_pos;
 
     public Vector4 Bounds;
-    bool m_centerGloof = false;
+    bool m_centerOnSteve = false;
 
     Vector3 m_targetPos;
     public GameObject Steve;
@@ -68,10 +68,10 @@ public class MapMovment : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.E))
         {
-            m_centerGloof = true;
+            m_centerOnSteve = true;
         }
 
-        if (m_centerGloof)
+        if (m_centerOnSteve)
         {
             m_targetPos = Steve.transform.position;
             m_targetPos.x -= m_Size.x * 0.5f;
@@ -106,11 +106,11 @@ public class MapMovment : MonoBehaviour {
             }
             m_tempDirection = m_mouseStartPos - Input.mousePosition;
             m_tempDirection.z = 0.0f;
-            if (m_centerGloof)
+            if (m_centerOnSteve)
             {
                 if (Vector3.Distance(m_mouseStartPos, Input.mousePosition) > 25.0f)
                 {
-                    m_centerGloof = false;
+                    m_centerOnSteve = false;
                 }
                 else
                 {
@@ -130,7 +130,7 @@ public class MapMovment : MonoBehaviour {
                 KHelper.ButtonLayer = 0;
             }
             m_timer = 0.0f;
-            if (!m_centerGloof)
+            if (!m_centerOnSteve)
             {
                 if (m_pressed)
                 {
@@ -153,7 +153,7 @@ public class MapMovment : MonoBehaviour {
         if (Input.GetMouseButtonDown(0))
         {
             m_mouseStartPos = Input.mousePosition;
-            m_centerGloof = false;
+            m_centerOnSteve = false;
         }
 
         if (Input.GetMouseButton(0))
@@ -182,15 +182,15 @@ public class MapMovment : MonoBehaviour {
         }
     }
 
-    public bool CenterGloof
+    public bool CenterOnSteve
     {
         get
         {
-            return m_centerGloof;
+            return m_centerOnSteve;
         }
         set
         {
-            m_centerGloof = value;
+            m_centerOnSteve = value;
         }
     }
 }

@@ -3,7 +3,7 @@
  * around the map centre. Each frame it casts a ray from the centre toward the character and
  * targets the hit point plus offcetValue along the arrow's facing; if nothing is hit, the target
  * stays at the centre. When the character comes back inside, the arrow slides out and is
- * deactivated. Tapping the arrow's button sets move.CenterGloof.
+ * deactivated. Tapping the arrow's button sets move.CenterOnSteve.
  */
 using UnityEngine;
 
@@ -58,7 +58,7 @@ public class MapSteveOutside : MonoBehaviour {
 			
 			if(Button.CheckButton(KHelper.GetMousePos(Input.mousePosition), true))
 			{
-				move.CenterGloof = true;
+				move.CenterOnSteve = true;
 			}
 		}
 	
