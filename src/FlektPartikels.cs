@@ -27,8 +27,8 @@ public class FlektPartikels : MonoBehaviour
     }
     public bool On;
 
-    private int OrderTimer;
-    private int KarinOrder;
+    private int CirckleOrder;
+    private int PartikelOrder;
     private float m_timer;
 
     private float m_stillAddTimer;
@@ -70,17 +70,17 @@ public class FlektPartikels : MonoBehaviour
                 offcet.x = Random.Range(-Offcet.x, Offcet.x);
                 offcet.y = Random.Range(-Offcet.y, Offcet.y);
 
-                m_partikels[KarinOrder].Begin((Circkles[Random.Range(0, Circkles.Count)].transform.position + offcet), LifeTimer, Speed, m_dir);
+                m_partikels[PartikelOrder].Begin((Circkles[Random.Range(0, Circkles.Count)].transform.position + offcet), LifeTimer, Speed, m_dir);
                 
-                OrderTimer++;
-                KarinOrder++;
-                if (OrderTimer >= Circkles.Count)
+                CirckleOrder++;
+                PartikelOrder++;
+                if (CirckleOrder >= Circkles.Count)
                 {
-                    OrderTimer = 0;
+                    CirckleOrder = 0;
                 }
-                if (KarinOrder >= m_partikels.Count)
+                if (PartikelOrder >= m_partikels.Count)
                 {
-                    KarinOrder = 0;
+                    PartikelOrder = 0;
                 }
             }
             m_timer += AddTimer;

@@ -16,8 +16,8 @@ public class PlayerPartikleEmiter : MonoBehaviour {
     int i = 0;
 
     public int Antal = 5;
-    int OrderTimer = 0;
-    int KarinOrder = 0;
+    int CirckleOrder = 0;
+    int PartikelOrder = 0;
 
     float m_timer;
     float m_stillAddTimer;
@@ -81,16 +81,16 @@ public class PlayerPartikleEmiter : MonoBehaviour {
                     offcet.x = Random.Range(-Offcet.x, Offcet.x);
                     offcet.y = Random.Range(-Offcet.y, Offcet.y);
 
-                    m_partikels[KarinOrder].Begin(Circkles[OrderTimer].transform.position + offcet, LifeTimer);
-                    OrderTimer++;
-                    KarinOrder++;
-                    if (OrderTimer >= Circkles.Count)
+                    m_partikels[PartikelOrder].Begin(Circkles[CirckleOrder].transform.position + offcet, LifeTimer);
+                    CirckleOrder++;
+                    PartikelOrder++;
+                    if (CirckleOrder >= Circkles.Count)
                     {
-                        OrderTimer = 0;
+                        CirckleOrder = 0;
                     }
-                    if (KarinOrder >= m_partikels.Count)
+                    if (PartikelOrder >= m_partikels.Count)
                     {
-                        KarinOrder = 0;
+                        PartikelOrder = 0;
                     }
                 }
 
