@@ -29,7 +29,7 @@ public class RandomLevels : MonoBehaviour {
     int rand;
     public int StartIntNr;
     int Counter;
-    List<LevelList> fart;
+    List<LevelList> zones;
 	// Use this for initialization
 	void Start () 
     {
@@ -94,12 +94,12 @@ public class RandomLevels : MonoBehaviour {
 
     void CreateLevelZone()
     {
-        fart = new List<LevelList>();
+        zones = new List<LevelList>();
         while (Counter < m_levelInfoOrder.Count)
         {
-                fart.Add(((GameObject)Instantiate(Template.gameObject)).GetComponent<LevelList>());
-                fart[fart.Count - 1].gameObject.name = StartIntNr + "Level";
-                fart[fart.Count - 1].Levels = new List<LevelInfo>();
+                zones.Add(((GameObject)Instantiate(Template.gameObject)).GetComponent<LevelList>());
+                zones[zones.Count - 1].gameObject.name = StartIntNr + "Level";
+                zones[zones.Count - 1].Levels = new List<LevelInfo>();
                 rand = Random.Range(4, 6);
                 for (int j = 0; j < rand; j++)
                 {
@@ -108,7 +108,7 @@ public class RandomLevels : MonoBehaviour {
                     {
                         break;
                     }
-                    fart[fart.Count - 1].Levels.Add(m_levelInfoOrder[Counter - 1]);
+                    zones[zones.Count - 1].Levels.Add(m_levelInfoOrder[Counter - 1]);
                 }
         StartIntNr++;
         }
