@@ -467,7 +467,7 @@ public class LoadLevel : MonoBehaviour {
 				PlayerObj.transform.position += Vector3.left * 1000;
 				MoveLeft = true;
 				winScreen.Hide();
-				if((bool)OldLevelSlide)
+				if(OldLevelSlide)
 				{
 					Destroy( OldLevelSlide.gameObject );
 				}

@@ -47,8 +47,7 @@ public class PlayerPartikleEmiter : MonoBehaviour {
 
     void CreatePartikel()
     {
-        GameObject OldImg = (GameObject)Instantiate(Img);
-        m_partikels.Add(new Partikel(OldImg, WorldHelper.PartikleHandler));
+        m_partikels.Add(new Partikel((GameObject)Instantiate(Img), WorldHelper.PartikleHandler));
     }
 
 	// Update is called once per frame

@@ -46,7 +46,7 @@ public class StartMeny : MonoBehaviour {
 
 
 	void Awake() {
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.targetFrameRate = 30;
 		WorldHelper.playEffect = effect;
 	}
