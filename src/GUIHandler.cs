@@ -247,7 +247,7 @@ public class GUICoins
                     if (Scale < 0)
                     {
                         Active = false;
-                        sprite.scale = Vector3.one * 0;
+                        sprite.scale = Vector3.zero;
                     }
                 }
             }

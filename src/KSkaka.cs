@@ -17,7 +17,7 @@ public class KSkaka : MonoBehaviour
 	//for other scripts to check
 	public bool Skaka;
 
-	public Vector3 Power = new Vector3(1,1,1);
+	public Vector3 Power = Vector3.one;
 	public float Counter;
 	public int SkakId;
 

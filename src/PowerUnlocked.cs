@@ -66,7 +66,7 @@ public class PowerUnlocked : MonoBehaviour {
 			sprite.spriteId = 33;
 		}
 		
-		infotext.text = Languish.SprakList.texts[5].texts[index];
+		infotext.text = Languish.SprakList.texts[(int)TextIndex.PowerUp].texts[index];
 		infotext.Commit();
 		
 		
