@@ -4,11 +4,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Level play jobs (shared/jobs.md L1 to L18), run in the example's scene 1, and the rules they rest on.
+// Level play jobs, run in the example's scene 1, and the rules they rest on.
 public class LevelTests
 {
 	[Fact]
-	public void L1_StartingAWorldBuildsItsSublevelWithItsBackgroundMusicBoundsThrowsBestAndPower()
+	public void StartingAWorldBuildsItsSublevelWithItsBackgroundMusicBoundsThrowsBestAndPower()
 	{
 		Play.Start();
 		PlayerPrefs.SetString("2", "2-1-2500");
@@ -27,7 +27,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L2_TheHeroIsTakenNearHimThrownTowardThePointerAndFallsUntilHeLands()
+	public void TheHeroIsTakenNearHimThrownTowardThePointerAndFallsUntilHeLands()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -74,7 +74,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L3_ADiamondShowsItsThrowsIsCollectedIntoTheHudOrVanishesAfterTooManyThrows()
+	public void ADiamondShowsItsThrowsIsCollectedIntoTheHudOrVanishesAfterTooManyThrows()
 	{
 		Play.Start();
 		Play.StartSublevel(1, 2);
@@ -94,7 +94,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L4_GoalWithADiamondShowsTheWinScreenAndWithoutOneTheEndSign()
+	public void GoalWithADiamondShowsTheWinScreenAndWithoutOneTheEndSign()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -113,7 +113,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L5_WinScreenCountsUpGrowsTheGemsSavesTheBestAndItsButtonsAct()
+	public void WinScreenCountsUpGrowsTheGemsSavesTheBestAndItsButtonsAct()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -139,7 +139,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L6_NextSlidesInTheSecondSublevelAndAfterTheLastTheMapComesBackWithTheBestScore()
+	public void NextSlidesInTheSecondSublevelAndAfterTheLastTheMapComesBackWithTheBestScore()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -166,7 +166,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L7_RestartCostsAHeartAndResetsTheHeroDiamondsScoreAndThrows()
+	public void RestartCostsAHeartAndResetsTheHeroDiamondsScoreAndThrows()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -188,7 +188,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L8_PauseFreezesTheHeroUntilResumeAndOffersRestartAndMenu()
+	public void PauseFreezesTheHeroUntilResumeAndOffersRestartAndMenu()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -209,7 +209,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L9_TimeAttackPlayedFirstWaitsForATapOnTheHeroThenEachPassedMarkTakesADiamond()
+	public void TimeAttackPlayedFirstWaitsForATapOnTheHeroThenEachPassedMarkTakesADiamond()
 	{
 		Play.Start();
 		Play.StartSublevel(1, 0);
@@ -229,7 +229,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L10_PowersActAndTheFireballAimsWhileHeldAndFliesUntilItHits()
+	public void PowersActAndTheFireballAimsWhileHeldAndFliesUntilItHits()
 	{
 		Play.Start();
 		GH.PowerInUse = 1;
@@ -259,7 +259,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L11_AxesFlyAlongTheGroundAndKnockTheHeroBackUnlessShielded()
+	public void AxesFlyAlongTheGroundAndKnockTheHeroBackUnlessShielded()
 	{
 		Play.Start();
 		Play.StartSublevel(2, 2);
@@ -278,7 +278,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L12_ATriggerPlateMovesTheLogSwingsTheLeverAndRestartPutsThemBack()
+	public void ATriggerPlateMovesTheLogSwingsTheLeverAndRestartPutsThemBack()
 	{
 		Play.Start();
 		Play.StartSublevel(2, 1);
@@ -297,7 +297,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L13_BreakablesBreakOnHitsSendTheirLeavesFlyingAndComeBackOnRestart()
+	public void BreakablesBreakOnHitsSendTheirLeavesFlyingAndComeBackOnRestart()
 	{
 		Play.Start();
 		Play.StartSublevel(1, 2);
@@ -316,7 +316,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L14_ForceZonesLiftTheHeroToTheHighGoalRaiseTheRaftAndSpinTheSpinner()
+	public void ForceZonesLiftTheHeroToTheHighGoalRaiseTheRaftAndSpinTheSpinner()
 	{
 		Play.Start();
 		Play.StartSublevel(2, 0);
@@ -331,7 +331,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L15_TheCameraFollowsTheHeroWithinTheBoundsShakesOnHardHitsAndMovesTheBackgrounds()
+	public void TheCameraFollowsTheHeroWithinTheBoundsShakesOnHardHitsAndMovesTheBackgrounds()
 	{
 		Play.Start();
 		Play.StartSublevel(2, 2);
@@ -356,7 +356,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L16_ALogIsBuiltFromTheWorldsEndAndMiddleTiles()
+	public void ALogIsBuiltFromTheWorldsEndAndMiddleTiles()
 	{
 		Play.Start();
 		Play.StartSublevel(1, 1);
@@ -368,7 +368,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L17_TheTutorialStepsThroughItsTextsThenDrawsLinesWhileTheHeroIsHeld()
+	public void TheTutorialStepsThroughItsTextsThenDrawsLinesWhileTheHeroIsHeld()
 	{
 		Play.Start();
 		Play.StartSublevel(1, 1);
@@ -392,7 +392,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L18_HudButtonsRestartWithTheirEffectAndNextSkipsTheSublevel()
+	public void HudButtonsRestartWithTheirEffectAndNextSkipsTheSublevel()
 	{
 		Play.Start();
 		Play.StartFirstLevel();

@@ -4,7 +4,7 @@ using OnePF;
 using UnityEngine;
 using Xunit;
 
-// Map screen jobs (shared/jobs.md M1 to M15), run in the example's scene 1.
+// Map screen jobs, run in the example's scene 1.
 public class MapTests
 {
 	// Wins both sublevels of the first world and lets the game go back to the map.
@@ -25,7 +25,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M1_PinsFollowTheSavedLevelAnOpenPinOpensItsPanelSpaceWalksOnAndCWipes()
+	public void PinsFollowTheSavedLevelAnOpenPinOpensItsPanelSpaceWalksOnAndCWipes()
 	{
 		Play.Start();
 		WinFirstWorld();
@@ -45,7 +45,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M2_ThePanelShowsTheWorldUnlocksItForDiamondsRefusesShortHeartsAndClosesOnATapOutside()
+	public void ThePanelShowsTheWorldUnlocksItForDiamondsRefusesShortHeartsAndClosesOnATapOutside()
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("CurrentLevel", 1);
@@ -74,7 +74,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M3_APickedPowerIsUsedAndSavedAndARequiredOneNeedsItsCounter()
+	public void APickedPowerIsUsedAndSavedAndARequiredOneNeedsItsCounter()
 	{
 		StartOnTheLastPinWithAPower();
 		UseCokieBeforeLevel choice = Scenes.PowerChoice;
@@ -99,7 +99,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M4_StartingALevelPaysItsHeartsHidesTheMapSavesTheResumeKeysAndBuildsTheLevel()
+	public void StartingALevelPaysItsHeartsHidesTheMapSavesTheResumeKeysAndBuildsTheLevel()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -113,7 +113,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M5_ASavedLevelOffersReturnAndContinueWhichResumesItsSublevelWithItsPowerForAHeart()
+	public void ASavedLevelOffersReturnAndContinueWhichResumesItsSublevelWithItsPowerForAHeart()
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("CurrentPlayedLevel", 0);
@@ -137,7 +137,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M6_BackFromALevelBringsTheMapBackAndAWonWorldOpensTheNextPinAndTheShopButton()
+	public void BackFromALevelBringsTheMapBackAndAWonWorldOpensTheNextPinAndTheShopButton()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -154,7 +154,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M7_LevelDoneScreenCreditsTheDiamondsUnlocksThePowerAndATapLetsTheHeroWalkOn()
+	public void LevelDoneScreenCreditsTheDiamondsUnlocksThePowerAndATapLetsTheHeroWalkOn()
 	{
 		Play.Start();
 		WinFirstWorld();
@@ -199,7 +199,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M8_HeartsStopAtTenRefuseToGoBelowZeroAndAreSaved()
+	public void HeartsStopAtTenRefuseToGoBelowZeroAndAreSaved()
 	{
 		Play.Start();
 		Play.Do("key S", "key S");
@@ -220,7 +220,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M9_DiamondsEarnedBoughtAndSpentAreKeptApartSavedAndShown()
+	public void DiamondsEarnedBoughtAndSpentAreKeptApartSavedAndShown()
 	{
 		Play.Start();
 		CenterScore score = GH.centerScore;
@@ -239,7 +239,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M10_ThePowerShopOpensFromItsButtonShowsAndSellsPowersAndHeartsAndGivesTheMapBack()
+	public void ThePowerShopOpensFromItsButtonShowsAndSellsPowersAndHeartsAndGivesTheMapBack()
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("IntroFace", 2);
@@ -278,7 +278,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M11_APaidPackIsCreditedAnUnpaidOneIsNotAndCloseHidesTheShop()
+	public void APaidPackIsCreditedAnUnpaidOneIsNotAndCloseHidesTheShop()
 	{
 		Play.Start();
 		Play.Do("tap 520 730", "tap 250 384");
@@ -297,7 +297,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M12_EscapeOpensTheQuitSignOptionsPlayTheIntroToggleSoundRunCreditsAndYesQuits()
+	public void EscapeOpensTheQuitSignOptionsPlayTheIntroToggleSoundRunCreditsAndYesQuits()
 	{
 		Play.Start();
 		QuitOptionHAndler quit = Scenes.Quit;
@@ -324,7 +324,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M13_TheTalkHeadPlaysThreeTimesAndEachWonWorldMovesTheIntroOn()
+	public void TheTalkHeadPlaysThreeTimesAndEachWonWorldMovesTheIntroOn()
 	{
 		Play.Start();
 		tk2dAnimatedSprite head = GH.DHM.talkHead;
@@ -342,7 +342,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M14_TheMapDragsWithinItsBoundsTheEdgeArrowPointsToTheHeroAndATapOnItCentres()
+	public void TheMapDragsWithinItsBoundsTheEdgeArrowPointsToTheHeroAndATapOnItCentres()
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("IntroFace", 2);
@@ -362,7 +362,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M15_MoreAppsCachesAtStartAndShowsTheAdWallOnATap()
+	public void MoreAppsCachesAtStartAndShowsTheAdWallOnATap()
 	{
 		Play.Start();
 		Assert.True(Play.Logged("Chartboost: cacheMoreApps"));

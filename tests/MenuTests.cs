@@ -4,11 +4,11 @@ using UnityEngine;
 using Xunit;
 
 // The older start menu (the example's scene 3), splash, exit scene and playground (scene 4)
-// (shared/jobs.md S1 to S8); taps are screen pixels, the menu camera at the origin.
+// jobs; taps are screen pixels, the menu camera at the origin.
 public class MenuTests
 {
 	[Fact]
-	public void S1_SplashFadesTheLogoInAndOutAndLoadsScene1()
+	public void SplashFadesTheLogoInAndOutAndLoadsScene1()
 	{
 		Play.Start(0);
 		tk2dSprite logo = GameObject.Find("Logo").GetComponent<tk2dSprite>();
@@ -21,7 +21,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S2_StartMenuPlaysMusicBringsTheTextsInOneByOneAndOpensTheExitPrompt()
+	public void StartMenuPlaysMusicBringsTheTextsInOneByOneAndOpensTheExitPrompt()
 	{
 		StartMeny menu = Menu();
 		Assert.Contains(menu.musik.GetComponentsInChildren<AudioSource>(), a => a.isPlaying && a.clip.name == "Meny");
@@ -40,7 +40,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S3_WorldsShowTheirStoneScoresPageAndOpenAWorldsLevels()
+	public void WorldsShowTheirStoneScoresPageAndOpenAWorldsLevels()
 	{
 		StartMeny menu = Menu();
 		for (int i = 0; i < 4; i++)
@@ -68,7 +68,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S4_AnOpenLevelStartsAndBackFromItTheListShowsItsGemsAndTheNextLevelOpen()
+	public void AnOpenLevelStartsAndBackFromItTheListShowsItsGemsAndTheNextLevelOpen()
 	{
 		StartMeny menu = Menu();
 		Play.Do("tap 512 450", "wait 0.5", "tap 812 500", "wait 0.5");
@@ -92,7 +92,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S5_SettingsToggleSoundAndRememberIt()
+	public void SettingsToggleSoundAndRememberIt()
 	{
 		StartMeny menu = Menu();
 		Play.Do("tap 512 350", "wait 0.5");
@@ -109,7 +109,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S6_ASecretCodeOpensItsSecretLevelWhichStarts()
+	public void ASecretCodeOpensItsSecretLevelWhichStarts()
 	{
 		StartMeny menu = Menu();
 		Play.Do("tap 512 250", "wait 0.5");
@@ -127,14 +127,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S7_ExitSceneQuits()
+	public void ExitSceneQuits()
 	{
 		Play.Start(2);
 		Assert.True(Engine.QuitRequested);
 	}
 
 	[Fact]
-	public void S8_PlaygroundBallIsHeldFlungAndDroppedMusicSwitchesAndLivesOn()
+	public void PlaygroundBallIsHeldFlungAndDroppedMusicSwitchesAndLivesOn()
 	{
 		Play.Start(4);
 		Player ball = Scenes.Ball;

@@ -4,12 +4,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Shared parts (shared/jobs.md P1 to P13), run in the example's scene 1, or with the objects a
+// Shared parts, run in the example's scene 1, or with the objects a
 // scene would hold, built so they wake as a loaded scene's objects do.
 public class SharedTests
 {
 	[Fact]
-	public void P1_NamedEffectsPlayOnSourcesInTurnAtTheVolumeAskedAndMute()
+	public void NamedEffectsPlayOnSourcesInTurnAtTheVolumeAskedAndMute()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -26,7 +26,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P2_ASongFadesInANewOneCrossFadesSwitchesAndFadesToAVolume()
+	public void ASongFadesInANewOneCrossFadesSwitchesAndFadesToAVolume()
 	{
 		Play.Start();
 		AudioSource meny = Shared.Song("Meny");
@@ -63,7 +63,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P3_TextsTakeTheCurrentLanguagesEntryAndTheirShadowsFollow()
+	public void TextsTakeTheCurrentLanguagesEntryAndTheirShadowsFollow()
 	{
 		Play.Start();
 		TextHandle handle = null;
@@ -116,7 +116,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P4_EngXmlWrittenBySaveReadsBackWithEveryEntry()
+	public void EngXmlWrittenBySaveReadsBackWithEveryEntry()
 	{
 		Play.Start();
 		Sprak english = Languish.sprak.spraks[0];
@@ -133,7 +133,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P5_LevelListToolsLogDoublesOrderBySeedAndGatherChildren()
+	public void LevelListToolsLogDoublesOrderBySeedAndGatherChildren()
 	{
 		Play.Start();
 		Shared.Build(() =>
@@ -167,7 +167,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P6_NumbersShowAsDigitSprites()
+	public void NumbersShowAsDigitSprites()
 	{
 		Play.Start();
 		GH.centerScore.EarnDaimonds(1234);
@@ -182,7 +182,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P7_ButtonsAnswerInTheirBoxWithSoundHoldEffectsAndFade()
+	public void ButtonsAnswerInTheirBoxWithSoundHoldEffectsAndFade()
 	{
 		Play.Start();
 		Play.Do("tap 900 30");
@@ -215,7 +215,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P8_FadesReachTheirTargetAndHideAtZero()
+	public void FadesReachTheirTargetAndHideAtZero()
 	{
 		Play.Start();
 		Kfead fade = Scenes.Map.feed;
@@ -239,7 +239,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P9_GlowsAndPulsesGoUpAndDownAndSignsHide()
+	public void GlowsAndPulsesGoUpAndDownAndSignsHide()
 	{
 		Play.Start();
 		ShowSign sign = Scenes.LevelInfo.LowDaimondSign;
@@ -273,7 +273,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P10_ParticlesSpawnMoveFadeAndHide()
+	public void ParticlesSpawnMoveFadeAndHide()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -316,7 +316,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P11_IdleAnimationsPlay()
+	public void IdleAnimationsPlay()
 	{
 		Play.Start();
 		Play.StartFirstLevel();
@@ -358,7 +358,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P12_FollowersCopyTextScaleAndPlace()
+	public void FollowersCopyTextScaleAndPlace()
 	{
 		Play.Start();
 		tk2dSprite body = null, dust = null;
@@ -413,7 +413,7 @@ public class SharedTests
 	}
 
 	[Fact]
-	public void P13_ServiceCallersRunOnTheirStandIns()
+	public void ServiceCallersRunOnTheirStandIns()
 	{
 		Play.Start();
 		Assert.True(Play.Logged("Flurry: onStartSession"));
