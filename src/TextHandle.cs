@@ -10,7 +10,7 @@ using UnityEngine;
 public class TextHandle : MonoBehaviour 
 {
 	tk2dTextMesh m_currentText;
-	tk2dTextMesh m_currentText2;
+	tk2dTextMesh m_shadowText;
     bool Done;
 
 	public int CatogoryId;
@@ -64,34 +64,34 @@ public class TextHandle : MonoBehaviour
         m_currentText.maxChars = m_currentText.text.Length;
 		m_currentText.Commit ();
 
-        if (m_currentText2 == null)
+        if (m_shadowText == null)
         {
             // The shadow is made only once and parented to the text so it follows the text's
             // transform.
-            m_currentText2 = ((GameObject)Instantiate(GH.centerScore.textsToUse.gameObject)).GetComponent<tk2dTextMesh>();
-            m_currentText2.transform.parent = m_currentText.transform;
-            m_currentText2.transform.localPosition = Offcet;
-            m_currentText2.color = Color.black;
+            m_shadowText = ((GameObject)Instantiate(GH.centerScore.textsToUse.gameObject)).GetComponent<tk2dTextMesh>();
+            m_shadowText.transform.parent = m_currentText.transform;
+            m_shadowText.transform.localPosition = Offcet;
+            m_shadowText.color = Color.black;
 
 
-            m_currentText2.scale = m_currentText.scale;
+            m_shadowText.scale = m_currentText.scale;
 
-            m_currentText2.spacing = m_currentText.spacing;
-            m_currentText2.lineSpacing = m_currentText.lineSpacing;
+            m_shadowText.spacing = m_currentText.spacing;
+            m_shadowText.lineSpacing = m_currentText.lineSpacing;
 
-            m_currentText2.anchor = m_currentText.anchor;
+            m_shadowText.anchor = m_currentText.anchor;
 
-            m_currentText2.transform.rotation = m_currentText.transform.rotation;
+            m_shadowText.transform.rotation = m_currentText.transform.rotation;
         }
 
         Done = true;
-        m_currentText2.maxChars = m_currentText.maxChars;
-        m_currentText2.text = m_currentText.text;
-        m_currentText2.Commit();
+        m_shadowText.maxChars = m_currentText.maxChars;
+        m_shadowText.text = m_currentText.text;
+        m_shadowText.Commit();
 
         if (!m_currentText.gameObject)
         {
-            m_currentText2.gameObject.SetActive(false);
+            m_shadowText.gameObject.SetActive(false);
         }
 	}
 }

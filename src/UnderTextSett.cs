@@ -8,7 +8,7 @@ using UnityEngine;
 public class UnderTextSett : MonoBehaviour 
 {
     tk2dTextMesh m_currentText;
-    tk2dTextMesh m_currentText2;
+    tk2dTextMesh m_shadowText;
     bool Done;
 
     /// <summary>
@@ -46,28 +46,28 @@ public class UnderTextSett : MonoBehaviour
             return;
         }
 
-        if (m_currentText2 == null)
+        if (m_shadowText == null)
         {
-            m_currentText2 = ((GameObject)Instantiate(GH.centerScore.textsToUse.gameObject)).GetComponent<tk2dTextMesh>();
-            m_currentText2.transform.parent = m_currentText.transform;
-            m_currentText2.transform.localPosition = Offcet;
-            m_currentText2.color = Color.black;
+            m_shadowText = ((GameObject)Instantiate(GH.centerScore.textsToUse.gameObject)).GetComponent<tk2dTextMesh>();
+            m_shadowText.transform.parent = m_currentText.transform;
+            m_shadowText.transform.localPosition = Offcet;
+            m_shadowText.color = Color.black;
 
-            m_currentText2.spacing = m_currentText.spacing;
-            m_currentText2.lineSpacing = m_currentText.lineSpacing;
+            m_shadowText.spacing = m_currentText.spacing;
+            m_shadowText.lineSpacing = m_currentText.lineSpacing;
 
-            m_currentText2.maxChars = m_currentText.maxChars;
-            m_currentText2.anchor = m_currentText.anchor;
+            m_shadowText.maxChars = m_currentText.maxChars;
+            m_shadowText.anchor = m_currentText.anchor;
 
-            m_currentText2.transform.rotation = m_currentText.transform.rotation;
+            m_shadowText.transform.rotation = m_currentText.transform.rotation;
         }
 
         Done = true;
         // Unlike the one-time settings above, scale is copied on every sync, so the shadow follows
         // changes in scale.
-        m_currentText2.scale = m_currentText.scale;
-        m_currentText2.text = m_currentText.text;
-        m_currentText2.Commit();
+        m_shadowText.scale = m_currentText.scale;
+        m_shadowText.text = m_currentText.text;
+        m_shadowText.Commit();
         // Stored so LateUpdate only syncs again after the text changes.
         prevText = m_currentText.text;
     }
